@@ -1,0 +1,10 @@
+using OffalScriptAPI;
+
+namespace ExodusScripts;
+/// <summary>
+/// Has no behaviour of its own.
+/// </summary>
+public class TutorialDoor : OffalBehaviour
+{
+
+}

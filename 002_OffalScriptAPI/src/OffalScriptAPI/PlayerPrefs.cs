@@ -1,0 +1,10 @@
+namespace OffalScriptAPI
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class PlayerPrefs
+    {
+
+    }
+}
