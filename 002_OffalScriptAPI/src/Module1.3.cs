@@ -42,7 +42,7 @@ internal partial class Module1
         // ConstructRagdollTuple. That value is unpacked here and passed to ahwd. The tag parameter
         // is not used.
         long          value = *(long*)_Tpl;
-        OffalLib.RagdollComponent* result = ahwd(_Obj, value);
+        OffalLib.RagdollComponent* result = ahwd(_Obj, (OffalLib.RagdollComponent*)value);
         return result;
     }
 
@@ -50,7 +50,7 @@ internal partial class Module1
                                                                         std2.jqh* _Tpl)
     {
         long                       value  = *(long*)_Tpl;
-        OffalLib.RagdollComponent* result = ahwd(_Obj, value);
+        OffalLib.RagdollComponent* result = ahwd(_Obj, (OffalLib.RagdollComponent*)value);
         return result;
     }
 

@@ -108,7 +108,7 @@ namespace Mathematics
     internal struct VectorBlock64 { }
     internal struct VectorUnion1
     {
-        public float x;
+        public float x, y, z, w;
     }
 }
 

@@ -35,5 +35,18 @@ namespace OffalScriptAPI
             PathComponent_SetSpeed(m_NativeAgent, speed);
             return;
         }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        unsafe internal override bool HasComponent(int id)
+        {
+            return Entity_GetComponent<PathComponent>(id) != null;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        unsafe internal override bool InitComponent()
+        {
+            m_NativeAgent = Entity_GetComponent<PathComponent>(entityID);
+            return true;
+        }
     }
 }

@@ -97,5 +97,17 @@ namespace OffalScriptAPI
             }
         }
 
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal override bool HasComponent(int id)
+        {
+            return Entity_GetComponent<OffalLib.CapsuleCollider>(id) != null;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal override bool InitComponent()
+        {
+            m_NativeComponent = Entity_GetComponent<OffalLib.CapsuleCollider>(entityID);
+            return true;
+        }
     };
 }

@@ -59,5 +59,18 @@ namespace OffalScriptAPI
                 return;
             }
         }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        unsafe internal override bool HasComponent(int id)
+        {
+            return Entity_GetComponent<ModelComponent>(id) != null;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        unsafe internal override bool InitComponent()
+        {
+            m_NativeModel = Entity_GetComponent<ModelComponent>(entityID);
+            return true;
+        }
     }
 }

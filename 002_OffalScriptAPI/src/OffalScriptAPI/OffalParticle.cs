@@ -1,5 +1,6 @@
 using OffalLib;
 using System;
+using System.Runtime.InteropServices;
 
 namespace OffalScriptAPI
 {
@@ -15,6 +16,19 @@ namespace OffalScriptAPI
             // The index is passed through to native code unchecked.
             ParticlePoolComponent_SetEmissionModeByIndex(m_NativeParticle, index);
             GC.KeepAlive(this);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal override bool HasComponent(int id)
+        {
+            return Entity_GetComponent<ParticlePoolComponent>(id) != null;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal override bool InitComponent()
+        {
+            m_NativeParticle = Entity_GetComponent<ParticlePoolComponent>(entityID);
+            return true;
         }
     }
 }

@@ -1,5 +1,6 @@
 using OffalLib;
 using System;
+using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 
 namespace OffalScriptAPI
@@ -48,6 +49,19 @@ namespace OffalScriptAPI
             int id = (int)PlayerColliderComponent_GetColliderID(m_NativePlayerCollider);
             GC.KeepAlive(this);
             return id;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal override bool HasComponent(int id)
+        {
+            return Entity_GetComponent<PlayerColliderComponent>(id) != null;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal override bool InitComponent()
+        {
+            m_NativePlayerCollider = Entity_GetComponent<PlayerColliderComponent>(entityID);
+            return true;
         }
     };
 }

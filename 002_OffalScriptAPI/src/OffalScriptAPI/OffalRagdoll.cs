@@ -45,5 +45,18 @@ namespace OffalScriptAPI
             Ragdoll_DetachBodypart(m_NativeRagdoll, (Entities.entity)(uint)entity);
             GC.KeepAlive(this);
         }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        unsafe internal override bool HasComponent(int id)
+        {
+            return Entity_GetComponent<RagdollComponent>(id) != null;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        unsafe internal override bool InitComponent()
+        {
+            m_NativeRagdoll = Entity_GetComponent<RagdollComponent>(entityID);
+            return true;
+        }
     }
 }

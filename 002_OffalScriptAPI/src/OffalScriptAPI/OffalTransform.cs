@@ -28,5 +28,18 @@ namespace OffalScriptAPI
                 GC.KeepAlive(this);
             }
         }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal override bool HasComponent(int id)
+        {
+            return Entity_GetComponent<TransformComponent>(id) != null;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal override bool InitComponent()
+        {
+            m_NativeComponent = Entity_GetComponent<TransformComponent>(entityID);
+            return true;
+        }
     }
 }

@@ -79,6 +79,102 @@ namespace OffalScriptAPI
             }
         }
 
+        public unsafe float y
+        {
+            get
+            {
+                if (IsNativeQuatNull())
+                {
+                    return m_InternalY;
+                }
+
+                if (m_NativeQuat != null)
+                {
+                    return m_NativeQuat->y;
+                }
+                return m_JPHNativeQuat->y;
+            }
+            set
+            {
+                if (IsNativeQuatNull())
+                {
+                    m_InternalY = value;
+                }
+                else if (m_NativeQuat != null)
+                {
+                    m_NativeQuat->y = value;
+                }
+                else
+                {
+                    m_JPHNativeQuat->y = value;
+                }
+            }
+        }
+
+        public unsafe float z
+        {
+            get
+            {
+                if (IsNativeQuatNull())
+                {
+                    return m_InternalZ;
+                }
+
+                if (m_NativeQuat != null)
+                {
+                    return m_NativeQuat->z;
+                }
+                return m_JPHNativeQuat->z;
+            }
+            set
+            {
+                if (IsNativeQuatNull())
+                {
+                    m_InternalZ = value;
+                }
+                else if (m_NativeQuat != null)
+                {
+                    m_NativeQuat->z = value;
+                }
+                else
+                {
+                    m_JPHNativeQuat->z = value;
+                }
+            }
+        }
+
+        public unsafe float w
+        {
+            get
+            {
+                if (IsNativeQuatNull())
+                {
+                    return m_InternalW;
+                }
+
+                if (m_NativeQuat != null)
+                {
+                    return m_NativeQuat->w;
+                }
+                return m_JPHNativeQuat->w;
+            }
+            set
+            {
+                if (IsNativeQuatNull())
+                {
+                    m_InternalW = value;
+                }
+                else if (m_NativeQuat != null)
+                {
+                    m_NativeQuat->w = value;
+                }
+                else
+                {
+                    m_JPHNativeQuat->w = value;
+                }
+            }
+        }
+
         public float Magnitude
         {
             get
@@ -99,7 +195,7 @@ namespace OffalScriptAPI
             float halfAngle = angle * 0.5f;
             float sin = (float)Mathf.Sin(halfAngle);
             float cos = (float)Mathf.Cos(halfAngle);
-            return new Quaternion(axis.X * sin, axis.y * sin, axis.z * sin, cos);
+            return new Quaternion(axis.x * sin, axis.y * sin, axis.z * sin, cos);
         }
 
 

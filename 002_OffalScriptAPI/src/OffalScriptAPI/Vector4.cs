@@ -54,6 +54,102 @@ namespace OffalScriptAPI
             }
         }
 
+        unsafe public float y
+        {
+            get
+            {
+                if (IsNativeVec4Null())
+                {
+                    return m_InternalY;
+                }
+
+                if (m_NativeGLMVec4 != null)
+                {
+                    return m_NativeGLMVec4->y;
+                }
+                return m_NativeJPHVec4->y;
+            }
+            set
+            {
+                if (IsNativeVec4Null())
+                {
+                    m_InternalY = value;
+                }
+                else if (m_NativeGLMVec4 != null)
+                {
+                    m_NativeGLMVec4->y = value;
+                }
+                else
+                {
+                    m_NativeJPHVec4->y = value;
+                }
+            }
+        }
+
+        unsafe public float z
+        {
+            get
+            {
+                if (IsNativeVec4Null())
+                {
+                    return m_InternalZ;
+                }
+
+                if (m_NativeGLMVec4 != null)
+                {
+                    return m_NativeGLMVec4->z;
+                }
+                return m_NativeJPHVec4->z;
+            }
+            set
+            {
+                if (IsNativeVec4Null())
+                {
+                    m_InternalZ = value;
+                }
+                else if (m_NativeGLMVec4 != null)
+                {
+                    m_NativeGLMVec4->z = value;
+                }
+                else
+                {
+                    m_NativeJPHVec4->z = value;
+                }
+            }
+        }
+
+        unsafe public float w
+        {
+            get
+            {
+                if (IsNativeVec4Null())
+                {
+                    return m_InternalW;
+                }
+
+                if (m_NativeGLMVec4 != null)
+                {
+                    return m_NativeGLMVec4->w;
+                }
+                return m_NativeJPHVec4->w;
+            }
+            set
+            {
+                if (IsNativeVec4Null())
+                {
+                    m_InternalW = value;
+                }
+                else if (m_NativeGLMVec4 != null)
+                {
+                    m_NativeGLMVec4->w = value;
+                }
+                else
+                {
+                    m_NativeJPHVec4->w = value;
+                }
+            }
+        }
+
         /// <summary>
         /// A constructed vector never points to native memory; it owns its values.
         /// </summary>

@@ -60,6 +60,22 @@ namespace OffalScriptAPI
             return false;
         }
 
+        /// <summary>
+        /// Clones the prefab registered under prefabName, with its scripts, which are awakened.
+        /// </summary>
+        public static GameObject Instantiate(string prefabName)
+        {
+            return new GameObject(Entity_Instantiate(prefabName));
+        }
+
+        /// <summary>
+        /// Removes the object's entity, its components and its scripts.
+        /// </summary>
+        public static void Destroy(OffalObject obj)
+        {
+            Entity_Destroy(obj.entityID);
+        }
+
         internal void SetEntityID(int id)
         {
             entityID = id;
@@ -134,7 +150,7 @@ namespace OffalScriptAPI
         private float m_InternalY;
         private float m_InternalZ;
 
-        public unsafe float X
+        public unsafe float x
         {
             get
             {
@@ -173,7 +189,7 @@ namespace OffalScriptAPI
         {
             get
             {
-                float x = X;
+                float x = this.x;
                 float yValue = y;
                 float zValue = z;
                 return Module1.sqrt(x * x + yValue * yValue + zValue * zValue);
@@ -188,7 +204,7 @@ namespace OffalScriptAPI
                 if (magnitude > 0f)
                 {
                     // Zero-length vectors give a zero vector rather than dividing by zero.
-                    return new Vector3(X / magnitude, y / magnitude, z / magnitude);
+                    return new Vector3(x / magnitude, y / magnitude, z / magnitude);
                 }
 
                 return new Vector3(0f, 0f, 0f);
@@ -208,7 +224,7 @@ namespace OffalScriptAPI
         public static bool operator ==(Vector3 a, Vector3 b)
         {
             // Exact float comparison, so values that differ only by rounding are not equal.
-            return a.X == b.X && a.y == b.y && a.z == b.z;
+            return a.x == b.x && a.y == b.y && a.z == b.z;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -219,51 +235,51 @@ namespace OffalScriptAPI
 
         public static Vector3 operator +(Vector3 a, Vector3 b)
         {
-            return new Vector3(a.X + b.X, a.y + b.y, a.z + b.z);
+            return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         }
 
         public static Vector3 operator *(float scalar, Vector3 v)
         {
-            return new Vector3(v.X * scalar, v.y * scalar, v.z * scalar);
+            return new Vector3(v.x * scalar, v.y * scalar, v.z * scalar);
         }
 
         public static Vector3 operator *(Vector3 v, float scalar)
         {
-            return new Vector3(v.X * scalar, v.y * scalar, v.z * scalar);
+            return new Vector3(v.x * scalar, v.y * scalar, v.z * scalar);
         }
 
         public static Vector3 operator /(Vector3 v, float scalar)
         {
             // No zero check: dividing by zero gives infinities or NaN per IEEE float rules.
-            return new Vector3(v.X / scalar, v.y / scalar, v.z / scalar);
+            return new Vector3(v.x / scalar, v.y / scalar, v.z / scalar);
         }
 
         public static Vector3 operator -(Vector3 v)
         {
-            return new Vector3(-v.X, -v.y, -v.z);
+            return new Vector3(-v.x, -v.y, -v.z);
         }
 
         public static Vector3 operator -(Vector3 a, Vector3 b)
         {
-            return new Vector3(a.X - b.X, a.y - b.y, a.z - b.z);
+            return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         }
 
         public static Vector3 Cross(Vector3 a, Vector3 b)
         {
             return new Vector3(
                 a.y * b.z - a.z * b.y,
-                a.z * b.X - a.X * b.z,
-                a.X * b.y - a.y * b.X);
+                a.z * b.x - a.x * b.z,
+                a.x * b.y - a.y * b.x);
         }
 
         public static float Dot(Vector3 a, Vector3 b)
         {
-            return a.X * b.X + a.y * b.y + a.z * b.z;
+            return a.x * b.x + a.y * b.y + a.z * b.z;
         }
 
         public static float Distance(Vector3 a, Vector3 b)
         {
-            float dx = b.X - a.X;
+            float dx = b.x - a.x;
             float dy = b.y - a.y;
             float dz = b.z - a.z;
             return Module1.sqrt(dx * dx + dy * dy + dz * dz);
@@ -291,7 +307,7 @@ namespace OffalScriptAPI
             // normal (0,0,5), the result is (1,2,0).
             Vector3 normal = planeNormal.Normalized;
             Vector3 projection = normal * Dot(vector, normal);
-            return new Vector3(vector.X - projection.X, vector.y - projection.y, vector.z - projection.z);
+            return new Vector3(vector.x - projection.x, vector.y - projection.y, vector.z - projection.z);
         }
 
         public static float SignedAngle(Vector3 from, Vector3 to, Vector3 axis)
