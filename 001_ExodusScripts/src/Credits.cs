@@ -36,7 +36,7 @@ namespace ExodusScripts
             skipDelay += Time.deltaTime;
             // The half-second guard stops a key press carried over from the previous scene from
             // skipping at once.
-            if(skipDelay >= 0.5f && Input.GetKeyDown(KeyCode.D))
+            if(skipDelay >= 0.5f && Input.GetKeyDown(KeyCode.KEY_D))
             {
                 LoadScene("Main Menu");
                 Input.CursorOn();

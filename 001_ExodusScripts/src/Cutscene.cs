@@ -59,7 +59,7 @@ namespace ExodusScripts
             // video at once.
             if(skipDelay >= 0.5f)
             {
-                if(Input.GetKeyDown(KeyCode.D))
+                if(Input.GetKeyDown(KeyCode.KEY_D))
                 {
                     _cutscene.Skip();
                 }

@@ -65,7 +65,7 @@ namespace ExodusScripts
             }
 
             // F2 cuts the countdown to 5 seconds.
-            if(Input.GetKeyDown(KeyCode.F2))
+            if(Input.GetKeyDown(KeyCode.KEY_F2))
             {
                 levelTimer = 5;
             }

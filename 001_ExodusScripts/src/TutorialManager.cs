@@ -57,7 +57,7 @@ namespace ExodusScripts;
         public override void Update()
         {
             // The D key skips the intro video at any time.
-            if (Input.GetKeyDown(KeyCode.KeyD))
+            if (Input.GetKeyDown(KeyCode.KEY_D))
             {
                 _video.Skip();
             }

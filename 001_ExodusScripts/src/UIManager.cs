@@ -259,7 +259,7 @@ namespace ExodusScripts
                         }
                         // startOver blocks this block on later frames, so D starts the menu fade
                         // only once and the prompt stays hidden.
-                        if (Input.GetKeyDown(KeyCode.D))
+                        if (Input.GetKeyDown(KeyCode.KEY_D))
                         {
                             startOver = true;
                             pressStart.GetComponent<OffalUI>().Alpha = 0f;

@@ -278,7 +278,7 @@ public class Weapon : OffalBehaviour
             return;
 
         // Dash Ready
-        if (Input.GetKey(KeyCode.B))
+        if (Input.GetKey(KeyCode.KEY_B))
             return;
 
         bool onGround = PLAYER.GetComponent<PlayerScript>().grounded;

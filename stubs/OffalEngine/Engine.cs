@@ -205,10 +205,13 @@ namespace OffalEngine
         /// Sets the keys and mouse state that the next frame sees; key-down and key-up edges are
         /// found by comparing with the previous frame.
         /// </summary>
-        public static void SetInput(int[] keysHeld, bool mouseLeft = false, bool mouseRight = false, float mouseDeltaX = 0f, float mouseDeltaY = 0f, int scroll = 0)
+        public static void SetInput(KeyCode[] keysHeld, bool mouseLeft = false, bool mouseRight = false, float mouseDeltaX = 0f, float mouseDeltaY = 0f, int scroll = 0)
         {
             keysNext.Clear();
-            keysNext.UnionWith(keysHeld);
+            foreach (KeyCode key in keysHeld)
+            {
+                keysNext.Add((int)key);
+            }
             MouseLeft = mouseLeft;
             MouseRight = mouseRight;
             mouseNextX = mouseDeltaX;

@@ -1,5 +1,6 @@
 using JPH;
 using OffalLib;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
 
@@ -39,12 +40,42 @@ namespace OffalScriptAPI
         }
     }
 
-    /// <summary>
-    /// Holds no members.
-    /// </summary>
     public class Physics
     {
+        /// <summary>
+        /// The nearest collider along the ray within maxDistance, ignoring the collider with
+        /// colliderID; Entity is -1 on a miss.
+        /// </summary>
+        public static RayCastHit Raycast(Vector3 origin, Vector3 direction, float maxDistance, int colliderID)
+        {
+            return Physics_Raycast(origin, direction, maxDistance, colliderID);
+        }
 
+        /// <summary>
+        /// The IDs of the entities whose colliders touch the sphere.
+        /// </summary>
+        public static List<int> OverlapSphere(Vector3 center, float radius)
+        {
+            return Physics_OverlapSphere(center, radius);
+        }
+
+        public static void AddForceAtPosition(int entity, Vector3 force, Vector3 position)
+        {
+            Physics_AddForceAtPosition(entity, force, position);
+        }
+
+        /// <summary>
+        /// The time scale also scales Time.deltaTime.
+        /// </summary>
+        public static float GetTimeScale()
+        {
+            return Physics_GetTimeScale();
+        }
+
+        public static void SetTimeScale(float timeScale)
+        {
+            Physics_SetTimeScale(timeScale);
+        }
     }
 
 }
