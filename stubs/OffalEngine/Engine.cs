@@ -31,6 +31,16 @@ namespace OffalEngine
             { typeof(OffalAgent), typeof(PathComponent) },
             { typeof(OffalModel), typeof(ModelComponent) },
             { typeof(OffalParticle), typeof(ParticlePoolComponent) },
+            { typeof(OffalActiveComponent), typeof(ActiveComponent) },
+            { typeof(OffalUI), typeof(UIComponent) },
+            { typeof(OffalFont), typeof(UIFontComponent) },
+            { typeof(OffalAudioSource), typeof(AudioSourceComponent) },
+            { typeof(OffalCamera), typeof(CameraComponent) },
+            { typeof(OffalBoxCollider), typeof(BoxColliderComponent) },
+            { typeof(OffalLight), typeof(LightComponent) },
+            { typeof(OffalVideoComponent), typeof(VideoComponent) },
+            { typeof(OffalMeshCollider), typeof(MeshCollider) },
+            { typeof(OffalAnimation), typeof(AnimationComponent) },
         };
 
         private static readonly Dictionary<int, Entity> entities = new Dictionary<int, Entity>();

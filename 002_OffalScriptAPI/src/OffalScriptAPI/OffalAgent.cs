@@ -22,7 +22,7 @@ namespace OffalScriptAPI
 
 
         /// <summary>
-        /// Neither setter here checks the native pointer for null.
+        /// None of the setters here checks the native pointer for null.
         /// </summary>
         unsafe public void SetStopped([MarshalAs(UnmanagedType.U1)] bool stop)
         {
@@ -34,6 +34,12 @@ namespace OffalScriptAPI
         {
             PathComponent_SetSpeed(m_NativeAgent, speed);
             return;
+        }
+
+        unsafe public void SetDestination(Vector3 destination)
+        {
+            PathComponent_SetDestination(m_NativeAgent, destination);
+            GC.KeepAlive(this);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]

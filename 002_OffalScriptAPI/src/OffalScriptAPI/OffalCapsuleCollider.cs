@@ -48,6 +48,12 @@ namespace OffalScriptAPI
             }
         }
 
+        public void SetFriction(float friction)
+        {
+            CapsuleCollider_SetFriction(m_NativeComponent, friction);
+            GC.KeepAlive(this);
+        }
+
         public int GetColliderID()
         {
             // The native ID is narrowed to int.

@@ -60,6 +60,25 @@ namespace OffalScriptAPI
             }
         }
 
+        unsafe public void SetTint(Vector4 tint)
+        {
+            ModelComponent_SetTint(m_NativeModel, tint);
+            GC.KeepAlive(this);
+        }
+
+        unsafe public Vector4 GetTint()
+        {
+            Vector4 tint = ModelComponent_GetTint(m_NativeModel);
+            GC.KeepAlive(this);
+            return tint;
+        }
+
+        unsafe public void SetModel(string fileName)
+        {
+            ModelComponent_SetModel(m_NativeModel, fileName);
+            GC.KeepAlive(this);
+        }
+
         [return: MarshalAs(UnmanagedType.U1)]
         unsafe internal override bool HasComponent(int id)
         {

@@ -15,9 +15,17 @@ namespace OffalScriptAPI
         private PlayerColliderComponent* m_NativePlayerCollider;
 
 
+        /// <summary>
+        /// x is the capsule's height and y its radius.
+        /// </summary>
         public Vector2 CapsuleSize
         {
-
+            get
+            {
+                Vector2 value = PlayerColliderComponent_GetCapsuleSize(m_NativePlayerCollider);
+                GC.KeepAlive(this);
+                return value;
+            }
             set
             {
                 // The third argument is always 0.1, so only the two capsule values come from the
@@ -39,6 +47,21 @@ namespace OffalScriptAPI
             set
             {
                 PlayerColliderComponent_setGravity(m_NativePlayerCollider, value);
+                GC.KeepAlive(this);
+            }
+        }
+
+        public Vector3 velocity
+        {
+            get
+            {
+                Vector3 value = PlayerColliderComponent_GetVelocity(m_NativePlayerCollider);
+                GC.KeepAlive(this);
+                return value;
+            }
+            set
+            {
+                PlayerColliderComponent_SetVelocity(m_NativePlayerCollider, value);
                 GC.KeepAlive(this);
             }
         }

@@ -1,6 +1,7 @@
 using JPH;
 using OffalLib;
 using System;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
@@ -18,7 +19,7 @@ namespace OffalScriptAPI
         /// When destroycapsulealso is true, the entity's capsule collider is also destroyed when
         /// the ragdoll activates.
         /// </summary>
-        unsafe public void ActivateRagdoll([MarshalAs(UnmanagedType.U1)] bool destroycapsulealso)
+        unsafe public void ActivateRagdoll([MarshalAs(UnmanagedType.U1)] bool destroycapsulealso = false)
         {
             Ragdoll_Activate(m_NativeRagdoll, destroycapsulealso);
             GC.KeepAlive(this);
@@ -44,6 +45,13 @@ namespace OffalScriptAPI
             // handle.
             Ragdoll_DetachBodypart(m_NativeRagdoll, (Entities.entity)(uint)entity);
             GC.KeepAlive(this);
+        }
+
+        unsafe public List<int> GetBodyPartIDs()
+        {
+            List<int> parts = Ragdoll_GetBodyPartIDs(m_NativeRagdoll);
+            GC.KeepAlive(this);
+            return parts;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
