@@ -407,11 +407,17 @@ namespace OffalEngine
 
         private static void Add(int id, Type native)
         {
+            if (entities[id].Components.ContainsKey(native))
+            {
+                return;
+            }
+
             IntPtr component = (IntPtr)NativeMemory.AllocZeroed((nuint)Marshal.SizeOf(native));
             entities[id].Components[native] = component;
             if (native == typeof(TransformComponent)) ((TransformComponent*)component)->m_Scale = Block(new Vector3(1f, 1f, 1f));
             if (native == typeof(ActiveComponent)) ((ActiveComponent*)component)->m_Active = true;
             if (native == typeof(ModelComponent)) ((ModelComponent*)component)->m_CastShadows = true;
+            if (native == typeof(AudioSourceComponent)) { ((AudioSourceComponent*)component)->m_Volume = 1f; ((AudioSourceComponent*)component)->m_Pitch = 1f; }
             if (native == typeof(CapsuleCollider)) { ((CapsuleCollider*)component)->m_Height = 2f; ((CapsuleCollider*)component)->m_Radius = 0.5f; }
             if (native == typeof(PlayerColliderComponent)) { ((PlayerColliderComponent*)component)->m_Height = 4f; ((PlayerColliderComponent*)component)->m_Radius = 1f; }
             Own(id, native, component);
