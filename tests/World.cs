@@ -24,6 +24,18 @@ static class World
         Engine.SceneName = scene;
     }
 
+    /// <summary>
+    /// The host's level slice of the scene, with its scripts awakened.
+    /// </summary>
+    public static void Level(string scene)
+    {
+        Fresh(scene);
+        OffalHost.Level.Build(scene);
+        EngineInterface.AwakeScript();
+    }
+
+    public static int Id(string name) => Engine.Find(name);
+
     public static void Frames(int count, float dt = 0.02f, params KeyCode[] keys)
     {
         for (int i = 0; i < count; i++)

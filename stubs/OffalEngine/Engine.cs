@@ -206,6 +206,16 @@ namespace OffalEngine
             EngineInterface.DestroyObject(id);
         }
 
+        /// <summary>
+        /// The contact normal that the entity's mesh or box collider reports with its next
+        /// collision event.
+        /// </summary>
+        public static void SetContactNormal(int id, Vector3 normal)
+        {
+            if (Get<MeshCollider>(id) != null) Get<MeshCollider>(id)->m_Normal = Block(normal);
+            if (Get<BoxColliderComponent>(id) != null) Get<BoxColliderComponent>(id)->m_Normal = Block(normal);
+        }
+
         public static void SetClipLength(string clip, float seconds)
         {
             ClipLengths[clip] = seconds;

@@ -590,11 +590,11 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Only a video that was played can have ended; file 0 is none.
+    /// A video that is not playing has ended, so a scene without one goes on at once.
     /// </summary>
     internal static bool VideoComponent_HasEnded(VideoComponent* a)
     {
-        return a->m_File != 0 && !a->m_Playing;
+        return !a->m_Playing;
     }
 
     internal static Vector3 MeshCollider_GetNormal(MeshCollider* a)
