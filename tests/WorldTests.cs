@@ -1,0 +1,236 @@
+using OffalEngine;
+using OffalScriptAPI;
+using Xunit;
+
+/// <summary>
+/// Jobs 9 to 11: enemies, pickups, doors and triggers, on the host's Level1 slice with the real scripts.
+/// </summary>
+public unsafe class WorldTests
+{
+    [Fact]
+    public void EnemySpotsAndShootsLosesALegDiesAndDiesInLava()
+    {
+        World.Fresh("Level1");
+        OffalHost.Level.Build("Level1");
+        int enemy = World.Id("Enemy 1");
+        int upperLeg = Engine.CreateEntity("Enemy 1 UpperLLeg", "UpperLLeg");
+        int lowerLeg = Engine.CreateEntity("Enemy 1 LowerLLeg", "LowerLLeg");
+        int head = Engine.CreateEntity("Enemy 1 Head", "Head");
+        // The engine fills the ragdoll's parts from the skeleton.
+        OffalLib.RagdollComponent* ragdoll = Engine.Get<OffalLib.RagdollComponent>(enemy);
+        ragdoll->m_PartCount = 3;
+        ragdoll->m_Parts[0] = (uint)upperLeg;
+        ragdoll->m_Parts[1] = (uint)lowerLeg;
+        ragdoll->m_Parts[2] = (uint)head;
+        // Out of sight; Acid looks for the script on an "Enemy" entity tagged LowerTorso.
+        int swimmer = Enemy("Enemy 2", new Vector3(-500f, 0f, 0f), "LowerTorso");
+        int acid = Engine.CreateEntity("Acid");
+        Engine.AddComponent<OffalAudioSource>(acid);
+        Engine.AttachScript(acid, "Acid");
+        EngineInterface.AwakeScript();
+        object script = World.Script(enemy, "EnemyRagdollScript");
+
+        // Sees the player (0.5 s alert), closes in, charges 1 s and fires a pooled bullet at it.
+        List<int> bullets = new List<int>();
+        for (int frame = 0; frame < 200 && bullets.Count == 0; frame++)
+        {
+            World.Frames(1);
+            bullets = Pooled("EnemyBullet", 10);
+        }
+        Assert.Equal("ATTACKING", World.Field<object>(script, "currentState").ToString());
+        Vector3 velocity = new GameObject(bullets[0]).GetComponent<OffalBoxCollider>().velocity;
+        Assert.Equal(100f, velocity.Magnitude, 2);
+        Assert.True(velocity.x < -90f);
+        EngineInterface.OnCollideScript(bullets[0], Engine.Player);
+        Assert.Equal(93f, World.Field<float>(World.Script(Engine.Player, "PlayerScript"), "currentHealth"));
+        Assert.Equal("PACING", World.Field<object>(World.Script(swimmer, "EnemyRagdollScript"), "currentState").ToString());
+        Assert.Null(Call(World.Script(World.Id("ObjectPool"), "ObjectPool"), "GetObject", new Vector3(), "No Such Prefab"));
+
+        // An upper-leg hit of 25 also takes the lower leg's 25: it comes off and the enemy falls,
+        // then crawls 0.4 s later.
+        Call(script, "TakeDamage", upperLeg, 25f, new Vector3(60f, 2f, 0f));
+        Assert.Equal("RAGDOLL", World.Field<object>(script, "currentState").ToString());
+        Assert.True(ragdoll->m_Active);
+        Assert.Equal(2, ragdoll->m_PartCount);
+        Assert.Contains(lowerLeg, World.Field<HashSet<int>>(script, "detachedBodyParts"));
+        Assert.Equal(75f, World.Field<float>(script, "currentHealth"));
+        Assert.Equal(3, Enumerable.Range(1, 7).Sum(part => Pooled($"Part {part}", 5).Count));
+        World.Frames(25);
+        Assert.Equal("CRAWLING", World.Field<object>(script, "currentState").ToString());
+        Assert.False(ragdoll->m_Active);
+
+        // A head hit counts 1.8 times: 45 becomes 81, past the 75 left.
+        Call(script, "TakeDamage", head, 45f, new Vector3(60f, 14f, 0f));
+        Assert.Equal("DEAD", World.Field<object>(script, "currentState").ToString());
+        Assert.Equal(0f, World.Field<float>(script, "currentHealth"));
+        Assert.True(ragdoll->m_Active);
+        Assert.True(Engine.Get<OffalLib.CapsuleCollider>(enemy)->m_Destroyed);
+        Assert.Equal("2D SFX/Eliminate", Native.LastOneShot(enemy));
+        Assert.Equal(10f, World.Field<float>(World.Script(Engine.Player, "PlayerScript"), "bulletTimeMeter"));
+        Assert.Equal("10%", Native.FontText(World.Id("HUD_BulletTime")));
+
+        // Lava kills without the bullet-time reward or the ragdoll.
+        EngineInterface.OnTriggerEnterScript(acid, 0);
+        EngineInterface.OnTriggerEnterScript(acid, swimmer);
+        object swimming = World.Script(swimmer, "EnemyRagdollScript");
+        Assert.Equal("DEAD", World.Field<object>(swimming, "currentState").ToString());
+        Assert.Equal(0f, World.Field<float>(swimming, "currentHealth"));
+        Assert.False(Engine.Get<OffalLib.RagdollComponent>(swimmer)->m_Active);
+        Assert.Equal(10f, World.Field<float>(World.Script(Engine.Player, "PlayerScript"), "bulletTimeMeter"));
+    }
+
+    [Fact]
+    public void PickupsGiveAmmoByNameAndHealOnlyAHurtPlayer()
+    {
+        World.Fresh("Level1");
+        OffalHost.Level.Build("Level1");
+        int rifleAmmo = Engine.CreateEntity("Pickup_Assault Rifle");
+        Engine.AddComponent<OffalAudioSource>(rifleAmmo);
+        Engine.AttachScript(rifleAmmo, "AmmoPickup");
+        EngineInterface.AwakeScript();
+        World.Frames(1);
+        int player = Engine.Player, ammo = World.Id("Pickup_Hand Cannon"), kit = World.Id("HealthKit");
+
+        EngineInterface.OnTriggerEnterScript(ammo, 0);
+        EngineInterface.OnTriggerEnterScript(ammo, World.Id("Enemy 1"));
+        Assert.True(Engine.Exists(ammo));
+        EngineInterface.OnTriggerEnterScript(ammo, player);
+        Assert.Equal("20", Native.FontText(World.Id("HUD_DeagleAmmo")));
+        Assert.Equal("Pickup_Deagle.png", Native.Image(World.Id("HUD_Pickup")));
+        Assert.False(Engine.Exists(ammo));
+        EngineInterface.OnTriggerEnterScript(rifleAmmo, player);
+        Assert.Equal("110", Native.FontText(World.Id("HUD_RifleAmmo")));
+        Assert.Equal("Pickup_Assault Rifle.png", Native.Image(World.Id("HUD_Pickup")));
+        Assert.False(Engine.Exists(rifleAmmo));
+
+        // At full health the kit stays for later; hurt, the player gets 30 back and the kit goes.
+        object playerScript = World.Script(player, "PlayerScript");
+        EngineInterface.OnTriggerEnterScript(kit, player);
+        Assert.True(Engine.Exists(kit));
+        Assert.Equal("Pickup_Assault Rifle.png", Native.Image(World.Id("HUD_Pickup")));
+        Call(playerScript, "TakeDamage", 50f, new GameObject(kit).GetComponent<OffalTransform>());
+        EngineInterface.OnTriggerEnterScript(kit, player);
+        Assert.Equal(80f, World.Field<float>(playerScript, "currentHealth"));
+        Assert.Equal("Pickup_Health.png", Native.Image(World.Id("HUD_Pickup")));
+        Assert.False(Engine.Exists(kit));
+    }
+
+    [Fact]
+    public void DoorsOpenForThePlayerAndWhenTheirEnemiesAreDead()
+    {
+        World.Fresh("Level1");
+        OffalHost.Level.Build("Level1");
+        int shutter = Entity("Shutter Door 3", "ShutterDoor", typeof(OffalAudioSource));
+        int light = Entity("Shutter Door Light 3", null, typeof(OffalLight));
+        int guard = Enemy("Enemy 2 [Shutter Door 3]", new Vector3(-500f, 0f, 0f));
+        int locked = Entity("Locked Door Trigger [Shutter Door 3]", "LockedDoorTrigger");
+        int trigger = Entity("Trigger", "Trigger", typeof(OffalAudioSource));
+        int lift = Entity("Intro Lift Door", "IntroLiftDoor", typeof(OffalBoxCollider), typeof(OffalAudioSource));
+        int bgm = Entity("BGM Audio", null, typeof(OffalAudioSource));
+        int kick = Entity("Kick Door", "KickDoor");
+        int levelBgm = Entity("Level BGM", "LevelBGM", typeof(OffalAudioSource));
+        // The slice's enemy stays out of sight: its refire would wait on the wall clock past the test.
+        OffalHost.Level.Place("Enemy 1", new Vector3(60f, 0f, 2000f));
+        int parts = Engine.CreatePrefab("DoorParts");
+        Engine.AddComponent<OffalBoxCollider>(parts);
+        Engine.AttachScript(parts, "DestroyAfterDelay");
+        EngineInterface.AwakeScript();
+        World.Frames(1);
+        int player = Engine.Player, proximity = World.Id("Proximity Door Trigger 1"), door = World.Id("Proximity Door 1");
+        int subtitle = World.Id("Subtitle_Locked");
+        object shutterScript = World.Script(shutter, "ShutterDoor");
+        Assert.Equal(new List<int> { guard }, World.Field<List<int>>(shutterScript, "enemies"));
+
+        EngineInterface.OnTriggerEnterScript(proximity, 0);
+        EngineInterface.OnTriggerEnterScript(proximity, World.Id("Enemy 1"));
+        Assert.False(Native.Playing(door));
+        EngineInterface.OnTriggerEnterScript(proximity, player);
+        Assert.Equal("3D SFX/Proximity Door Open", Native.Clip(door));
+
+        // The level trigger asks for a weapon switch; the locked door's trigger shows its subtitle while the door is shut.
+        EngineInterface.OnTriggerEnterScript(trigger, player);
+        Assert.True(World.Field<bool>(World.Script(player, "PlayerScript"), "checkingForSwitch"));
+        Assert.Equal("Subtitle_Weapon.png", Native.Image(subtitle));
+        EngineInterface.OnTriggerEnterScript(locked, 0);
+        EngineInterface.OnTriggerEnterScript(locked, player);
+        Assert.Equal("Subtitle_Locked.png", Native.Image(subtitle));
+        Assert.Equal(100f, new GameObject(subtitle).GetComponent<OffalUI>().Alpha);
+
+        // Killing the door's only enemy hides the subtitle, turns its light green and, 1 s later, lifts it 22 over 2 s.
+        Call(World.Script(guard, "EnemyRagdollScript"), "TakeDamage", guard, 150f, new Vector3(-500f, 2f, 0f));
+        Assert.Empty(World.Field<List<int>>(shutterScript, "enemies"));
+        Assert.Equal(0f, new GameObject(subtitle).GetComponent<OffalUI>().Alpha);
+        Assert.Equal(1f, Engine.Get<OffalLib.LightComponent>(light)->m_Colour.y);
+        EngineInterface.OnTriggerEnterScript(locked, player);
+        Assert.Equal(0f, new GameObject(subtitle).GetComponent<OffalUI>().Alpha);
+
+        Call(World.Script(kick, "KickDoor"), "BreakDoor", new Vector3(0f, 0f, 30f));
+        Assert.False(Engine.Exists(kick));
+        Assert.True(Native.Playing(levelBgm));
+        Assert.True(new GameObject(World.Id("DoorParts")).GetComponent<OffalBoxCollider>().velocity.Magnitude > 0f);
+
+        // The intro lift lands at 3 s, shakes 0.5 s, waits 1 s, then slides its door for 1 s and starts the music.
+        World.Frames(300);
+        Assert.Equal(22f, new GameObject(shutter).GetComponent<OffalTransform>().position.y, 3);
+        Assert.Equal("3D SFX/Shutter Door Open", Native.Clip(shutter));
+        Assert.Equal(22f, new GameObject(door).GetComponent<OffalTransform>().position.y, 2);
+        Assert.True(new GameObject(lift).GetComponent<OffalTransform>().position.x > 0f);
+        Assert.Equal("3D SFX/Elevator Door Open", Native.LastOneShot(lift));
+        Assert.True(Native.Playing(bgm));
+
+        EngineInterface.OnTriggerExitScript(proximity, player);
+        World.Frames(40);
+        Assert.Equal("3D SFX/Proximity Door Close", Native.Clip(door));
+        Assert.Equal(0f, new GameObject(door).GetComponent<OffalTransform>().position.y, 2);
+    }
+
+    /// <summary>
+    /// An entity with the given components and script (null for none), added before the scripts awaken.
+    /// </summary>
+    static int Entity(string name, string script, params Type[] components)
+    {
+        int id = Engine.CreateEntity(name);
+        foreach (Type component in components)
+        {
+            typeof(Engine).GetMethod("AddComponent").MakeGenericMethod(component).Invoke(null, new object[] { id });
+        }
+        if (script != null)
+        {
+            Engine.AttachScript(id, script);
+        }
+        return id;
+    }
+
+    /// <summary>
+    /// An enemy as the host's slice builds one, added before the scripts awaken.
+    /// </summary>
+    static int Enemy(string name, Vector3 position, string tag = "")
+    {
+        int id = Engine.CreateEntity(name, tag);
+        OffalCapsuleCollider capsule = Engine.AddComponent<OffalCapsuleCollider>(id);
+        capsule.Height = 16f;
+        capsule.Radius = 2f;
+        Engine.AddComponent<OffalAgent>(id);
+        Engine.AddComponent<OffalAudioSource>(id);
+        Engine.AddComponent<OffalRagdoll>(id);
+        Engine.AddComponent<OffalAnimation>(id);
+        Engine.AddComponent<OffalModel>(id);
+        Engine.AddComponent<OffalParticle>(id);
+        Engine.AttachScript(id, "EnemyRagdollScript");
+        new GameObject(id).GetComponent<OffalTransform>().position = position;
+        return id;
+    }
+
+    /// <summary>
+    /// The active clones of a pooled prefab, which the pool names prefab + index.
+    /// </summary>
+    static List<int> Pooled(string prefab, int size)
+    {
+        return Enumerable.Range(0, size).Select(i => World.Id(prefab + i)).Where(id => id != 0 && Native.Active(id)).ToList();
+    }
+
+    static object Call(object script, string method, params object[] args)
+    {
+        return script.GetType().GetMethod(method).Invoke(script, args);
+    }
+}
