@@ -38,6 +38,10 @@ public unsafe class WorldTests
             bullets = Pooled("EnemyBullet", 10);
         }
         Assert.Equal("ATTACKING", World.Field<object>(script, "currentState").ToString());
+        // Meanwhile it has turned its front to the direction it is given, away from the player.
+        Vector3 away = new GameObject(enemy).GetComponent<OffalTransform>().position - new GameObject(Engine.Player).GetComponent<OffalTransform>().position;
+        away.y = 0f;
+        Assert.True(Vector3.Dot(new GameObject(enemy).GetComponent<OffalTransform>().GetFrontDirection(), away.Normalized) > 0.99f);
         Vector3 velocity = new GameObject(bullets[0]).GetComponent<OffalBoxCollider>().velocity;
         Assert.Equal(100f, velocity.Magnitude, 2);
         Assert.True(velocity.x < -90f);

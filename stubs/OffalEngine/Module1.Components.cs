@@ -310,13 +310,14 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// The rotation is in degrees, x the pitch and y the yaw; yaw 0 and pitch 0 face +z.
+    /// The rotation is in degrees, x the pitch and y the yaw, turned as the camera's are: yaw 0 and
+    /// pitch 0 face +x, and a positive yaw turns +x toward +z.
     /// </summary>
     internal static Vector3 TransformComponent_GetFrontDirection(TransformComponent* a)
     {
         float pitch = a->m_Rotation.x * MathF.PI / 180f;
         float yaw = a->m_Rotation.y * MathF.PI / 180f;
-        return new Vector3(MathF.Sin(yaw) * MathF.Cos(pitch), -MathF.Sin(pitch), MathF.Cos(yaw) * MathF.Cos(pitch));
+        return new Vector3(MathF.Cos(yaw) * MathF.Cos(pitch), MathF.Sin(pitch), MathF.Sin(yaw) * MathF.Cos(pitch));
     }
 
     internal static bool ActiveComponent_IsActive(ActiveComponent* a)
