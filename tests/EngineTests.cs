@@ -86,7 +86,7 @@ public class EngineTests
         WeakReference before = UnloadAndDestroy();
         EngineInterface.Reload();
         Assert.True(Engine.AttachScript(1, "HandCannonCasings"));
-        Assert.Contains(AppDomain.CurrentDomain.GetAssemblies(), assembly => assembly.GetName().Name == "ExodusScripts" && assembly != before.Target);
+        Assert.Contains(AppDomain.CurrentDomain.GetAssemblies(), assembly => assembly.GetName().Name == "ExodusScripts" && !ReferenceEquals(assembly, before.Target));
     }
 
     /// <summary>

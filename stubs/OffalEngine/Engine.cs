@@ -75,9 +75,10 @@ namespace OffalEngine
         public static float GetTimeScale() { return TimeScale; }
 
         /// <summary>
-        /// Drops every entity and all engine state, as a fresh start of the engine does.
+        /// Drops the scene: every entity and prefab, the player, and the scene's requests. What
+        /// outlives a scene (preferences, buses, effects, input, the clock) stays.
         /// </summary>
-        public static void Reset()
+        public static void Clear()
         {
             foreach (int id in new List<int>(entities.Keys))
             {
@@ -87,10 +88,18 @@ namespace OffalEngine
             nextEntity = 1;
             nextBody = 1;
             Player = GunCamera = 0;
-            SceneName = "";
             RequestedScene = null;
             QuitRequested = false;
             ModelRequests = 0;
+        }
+
+        /// <summary>
+        /// Drops the scene and all engine state, as a fresh start of the engine does.
+        /// </summary>
+        public static void Reset()
+        {
+            Clear();
+            SceneName = "";
             foreach (var table in new System.Collections.IDictionary[] { ClipLengths, BusVolumes, BusPitches, BusPaused, PrefBools, PrefFloats, EffectValues })
             {
                 table.Clear();
@@ -241,7 +250,8 @@ namespace OffalEngine
 
         /// <summary>
         /// Advances one frame: input edges, the clock, body and agent motion, videos and
-        /// animations. The host then runs the scripts' FixedUpdate and Update.
+        /// animations. The host then runs the scripts' FixedUpdate and Update. Bodies keep their
+        /// gravity for the scripts but fall by none: with no contacts, nothing would stop a fall.
         /// </summary>
         public static void Tick(float deltaTime)
         {

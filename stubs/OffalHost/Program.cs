@@ -63,6 +63,11 @@ namespace OffalHost
                 if (Engine.RequestedScene != null)
                 {
                     Console.WriteLine($"scene requested: {Engine.RequestedScene}");
+                    if (Engine.RequestedScene != "Level1" && Engine.RequestedScene != "Main Menu")
+                    {
+                        Console.WriteLine("that scene is not in this slice; done");
+                        return 0;
+                    }
                     Load(Engine.RequestedScene);
                 }
             }
@@ -75,7 +80,7 @@ namespace OffalHost
         static void Load(string scene)
         {
             EngineInterface.UnloadScript();
-            Engine.Reset();
+            Engine.Clear();
             Level.Build(scene);
             EngineInterface.AwakeScript();
         }
