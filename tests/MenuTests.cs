@@ -219,20 +219,7 @@ public class MenuTests
     /// <summary>
     /// An entity built as the host's Level.Build builds one: its components and its scripts.
     /// </summary>
-    static int Make(string name, string components, string scripts)
-    {
-        int id = Engine.CreateEntity(name);
-        foreach (string component in components.Split(' ', StringSplitOptions.RemoveEmptyEntries))
-        {
-            Type type = typeof(Component).Assembly.GetType("OffalScriptAPI." + component);
-            typeof(Engine).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(null, new object[] { id });
-        }
-        foreach (string script in scripts.Split(' ', StringSplitOptions.RemoveEmptyEntries))
-        {
-            Assert.True(Engine.AttachScript(id, script));
-        }
-        return id;
-    }
+    static int Make(string name, string components, string scripts) => OffalHost.Level.Add($"{name} | {components} | {scripts}");
 
     /// <summary>
     /// Frames as the host runs them: the player stands on the level, and the enemy holds still

@@ -193,16 +193,7 @@ public unsafe class WorldTests
     /// </summary>
     static int Entity(string name, string script, params Type[] components)
     {
-        int id = Engine.CreateEntity(name);
-        foreach (Type component in components)
-        {
-            typeof(Engine).GetMethod("AddComponent").MakeGenericMethod(component).Invoke(null, new object[] { id });
-        }
-        if (script != null)
-        {
-            Engine.AttachScript(id, script);
-        }
-        return id;
+        return OffalHost.Level.Add($"{name} | {string.Join(" ", components.Select(component => component.Name))} | {script}");
     }
 
     /// <summary>

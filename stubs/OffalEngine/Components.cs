@@ -97,7 +97,6 @@ namespace OffalLib
     {
         public int m_EmissionMode;
         public bool m_BeginEmission;
-        public int m_Emitted;
         public float m_Lifetime;
         public float m_LifetimeVariance;
         public float m_SizeStart;
@@ -146,7 +145,6 @@ namespace OffalLib
     {
         public int m_Clip;
         public int m_LastPlayed;
-        public int m_PlayCount;
         public bool m_Playing;
         public float m_Volume;
         public float m_Pitch;

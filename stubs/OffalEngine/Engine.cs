@@ -72,7 +72,6 @@ namespace OffalEngine
         public static bool QuitRequested { get; set; }
         public static int ModelRequests { get; set; }
         public static float DeltaTime { get { return RawDeltaTime * TimeScale; } }
-        public static float GetTimeScale() { return TimeScale; }
 
         /// <summary>
         /// Drops the scene: every entity and prefab, the player, and the scene's requests. What

@@ -192,16 +192,9 @@ internal unsafe partial class Module1
         a->m_Model = Engine.Intern(b);
     }
 
-    /// <summary>
-    /// Starting the emission is an emission event: it emits ParticlesToEmitOnEvent particles.
-    /// </summary>
     internal static void ParticlePoolComponent_SetBeginEmission(ParticlePoolComponent* a, bool b)
     {
         a->m_BeginEmission = b;
-        if (b)
-        {
-            a->m_Emitted += (int)a->m_ParticlesToEmitOnEvent;
-        }
     }
 
     internal static void ParticlePoolComponent_SetColorStart(ParticlePoolComponent* a, Vector4 b)
@@ -395,7 +388,6 @@ internal unsafe partial class Module1
     {
         a->m_Playing = true;
         a->m_LastPlayed = a->m_Clip;
-        a->m_PlayCount++;
     }
 
     internal static void AudioSourceComponent_Stop(AudioSourceComponent* a)
@@ -410,7 +402,6 @@ internal unsafe partial class Module1
     internal static void AudioSourceComponent_PlayOneShot(AudioSourceComponent* a, string b, float c, float d)
     {
         a->m_LastPlayed = Engine.Intern(b);
-        a->m_PlayCount++;
     }
 
     internal static void AudioSourceComponent_SetClip(AudioSourceComponent* a, string b)

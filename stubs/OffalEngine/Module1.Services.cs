@@ -120,68 +120,16 @@ internal unsafe partial class Module1
         Engine.PrefFloats[key] = value;
     }
 
-    internal static float Effects_GetGamma()
-    {
-        return Engine.EffectValues.TryGetValue("Gamma", out float value) ? value : 1f;
-    }
-
-    internal static void Effects_SetGamma(float value)
-    {
-        Engine.EffectValues["Gamma"] = value;
-    }
-
-    internal static float Effects_GetContrast()
-    {
-        return Engine.EffectValues.TryGetValue("Contrast", out float value) ? value : 1f;
-    }
-
-    internal static void Effects_SetContrast(float value)
-    {
-        Engine.EffectValues["Contrast"] = value;
-    }
-
-    internal static float Effects_GetSaturation()
-    {
-        return Engine.EffectValues.TryGetValue("Saturation", out float value) ? value : 1f;
-    }
-
-    internal static void Effects_SetSaturation(float value)
-    {
-        Engine.EffectValues["Saturation"] = value;
-    }
-
-    internal static float Effects_GetBrightness()
-    {
-        return Engine.EffectValues.TryGetValue("Brightness", out float value) ? value : 1f;
-    }
-
-    internal static void Effects_SetBrightness(float value)
-    {
-        Engine.EffectValues["Brightness"] = value;
-    }
-
-    internal static float Effects_GetVignette(int slot)
-    {
-        return Engine.EffectValues.TryGetValue("Vignette" + slot, out float value) ? value : 0f;
-    }
-
-    internal static void Effects_SetVignette(int slot, float value)
-    {
-        Engine.EffectValues["Vignette" + slot] = value;
-    }
-
     /// <summary>
-    /// Kept as one value per channel: "Vignette1R", "Vignette1G", "Vignette1B".
+    /// An effect never set reads as the unset value that the caller gives.
     /// </summary>
-    internal static void Effects_SetVignetteColour(int slot, Vector3 colour)
+    internal static float Effects_GetValue(string name, float unset)
     {
-        Engine.EffectValues["Vignette" + slot + "R"] = colour.x;
-        Engine.EffectValues["Vignette" + slot + "G"] = colour.y;
-        Engine.EffectValues["Vignette" + slot + "B"] = colour.z;
+        return Engine.EffectValues.TryGetValue(name, out float value) ? value : unset;
     }
 
-    internal static void Effects_SetSpeedLinesIntensity(float value)
+    internal static void Effects_SetValue(string name, float value)
     {
-        Engine.EffectValues["SpeedLines"] = value;
+        Engine.EffectValues[name] = value;
     }
 }

@@ -72,18 +72,7 @@ namespace OffalHost
             entities.AddRange(Pause);
             foreach (string line in entities)
             {
-                string[] parts = line.Split('|');
-                string name = parts[0].Trim();
-                int id = name.StartsWith("*") ? Engine.CreatePrefab(name.Substring(1)) : Engine.CreateEntity(name);
-                foreach (string component in parts[1].Split(' ', StringSplitOptions.RemoveEmptyEntries))
-                {
-                    Type type = typeof(Component).Assembly.GetType("OffalScriptAPI." + component);
-                    typeof(Engine).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(null, new object[] { id });
-                }
-                foreach (string script in parts[2].Split(' ', StringSplitOptions.RemoveEmptyEntries))
-                {
-                    Engine.AttachScript(id, script);
-                }
+                Add(line);
             }
 
             if (scene == "Main Menu")
@@ -101,6 +90,30 @@ namespace OffalHost
             enemy.Height = 16f;
             enemy.Radius = 2f;
             Engine.SetContactNormal(Engine.Find("LEVEL"), new Vector3(0f, 1f, 0f));
+        }
+
+        /// <summary>
+        /// One entity of the list, with its components and its scripts; a script name that the
+        /// engine refuses stops the build.
+        /// </summary>
+        public static int Add(string line)
+        {
+            string[] parts = line.Split('|');
+            string name = parts[0].Trim();
+            int id = name.StartsWith("*") ? Engine.CreatePrefab(name.Substring(1)) : Engine.CreateEntity(name);
+            foreach (string component in parts[1].Split(' ', StringSplitOptions.RemoveEmptyEntries))
+            {
+                Type type = typeof(Component).Assembly.GetType("OffalScriptAPI." + component);
+                typeof(Engine).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(null, new object[] { id });
+            }
+            foreach (string script in parts[2].Split(' ', StringSplitOptions.RemoveEmptyEntries))
+            {
+                if (!Engine.AttachScript(id, script))
+                {
+                    throw new InvalidOperationException($"no script named {script}");
+                }
+            }
+            return id;
         }
 
         public static void Place(string name, Vector3 position)

@@ -8,62 +8,64 @@ namespace OffalScriptAPI
     {
         public static float GetGamma()
         {
-            return Effects_GetGamma();
+            return Effects_GetValue("Gamma", 1f);
         }
 
         public static void SetGamma(float value)
         {
-            Effects_SetGamma(value);
+            Effects_SetValue("Gamma", value);
         }
 
         public static float GetContrast()
         {
-            return Effects_GetContrast();
+            return Effects_GetValue("Contrast", 1f);
         }
 
         public static void SetContrast(float value)
         {
-            Effects_SetContrast(value);
+            Effects_SetValue("Contrast", value);
         }
 
         public static float GetSaturation()
         {
-            return Effects_GetSaturation();
+            return Effects_GetValue("Saturation", 1f);
         }
 
         public static void SetSaturation(float value)
         {
-            Effects_SetSaturation(value);
+            Effects_SetValue("Saturation", value);
         }
 
         public static float GetBrightness()
         {
-            return Effects_GetBrightness();
+            return Effects_GetValue("Brightness", 1f);
         }
 
         public static void SetBrightness(float value)
         {
-            Effects_SetBrightness(value);
+            Effects_SetValue("Brightness", value);
         }
 
         public static float GetVignette(int slot)
         {
-            return Effects_GetVignette(slot);
+            return Effects_GetValue("Vignette" + slot, 0f);
         }
 
         public static void SetVignette(int slot, float value)
         {
-            Effects_SetVignette(slot, value);
+            Effects_SetValue("Vignette" + slot, value);
         }
 
         public static void SetVignetteColour(int slot, Vector3 colour)
         {
-            Effects_SetVignetteColour(slot, colour);
+            Effects_SetValue("Vignette" + slot + "R", colour.x);
+            Effects_SetValue("Vignette" + slot + "G", colour.y);
+            Effects_SetValue("Vignette" + slot + "B", colour.z);
         }
 
         public static void SetSpeedLinesIntensity(float value)
         {
-            Effects_SetSpeedLinesIntensity(value);
+            Effects_SetValue("SpeedLines", value);
         }
     }
 }
