@@ -78,22 +78,12 @@ public class EngineTests
         Assert.Equal("Fullscreen_On.png", Native.Image(button));
         EngineInterface.OnMouseHoverExitScript(button);
         Assert.Equal("Fullscreen_On.png", Native.Image(button));
+        EngineInterface.OnMouseHoverScript(button);
+        Assert.Equal("Fullscreen_Hover.png", Native.Image(button));
     }
 
     [Fact]
     public void UnloadReloadAndDestroyDropTheScripts()
-    {
-        WeakReference before = UnloadAndDestroy();
-        EngineInterface.Reload();
-        Assert.True(Engine.AttachScript(1, "HandCannonCasings"));
-        Assert.Contains(AppDomain.CurrentDomain.GetAssemblies(), assembly => assembly.GetName().Name == "ExodusScripts" && !ReferenceEquals(assembly, before.Target));
-    }
-
-    /// <summary>
-    /// Kept apart so that nothing of the old script assembly stays referenced across Reload.
-    /// </summary>
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    static WeakReference UnloadAndDestroy()
     {
         World.Fresh("Level1");
         int shell = Engine.CreateEntity("Hand Cannon Casing");
@@ -101,7 +91,8 @@ public class EngineTests
         Engine.AttachScript(shell, "HandCannonCasings");
         Engine.AttachScript(other, "HandCannonCasings");
         EngineInterface.AwakeScript();
-        var casings = (System.Collections.IDictionary)World.Field<object>(World.Script(shell, "HandCannonCasings"), "container_HandCannonCasings");
+        object old = World.Script(shell, "HandCannonCasings");
+        var casings = (System.Collections.IDictionary)World.Field<object>(old, "container_HandCannonCasings");
         Assert.Equal(2, casings.Count);
 
         OffalObject.Destroy(new GameObject(other));
@@ -111,7 +102,12 @@ public class EngineTests
         EngineInterface.UnloadScript();
         Assert.False(casings.Contains(shell));
         Assert.Null(World.Script(shell, "HandCannonCasings"));
-        return new WeakReference(World.ScriptType("HandCannonCasings").Assembly);
+
+        // The old script, still referenced, keeps its assembly loaded across Reload; a script
+        // attached afterwards is of the newly loaded one.
+        EngineInterface.Reload();
+        Assert.True(Engine.AttachScript(shell, "HandCannonCasings"));
+        Assert.NotSame(old.GetType().Assembly, World.Script(shell, "HandCannonCasings").GetType().Assembly);
     }
 
     [Fact]

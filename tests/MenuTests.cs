@@ -210,8 +210,15 @@ public class MenuTests
         Assert.Equal("02:49:74", Native.FontText(timer));
         World.Frames(1, 0.25f, KeyCode.KEY_F2);
         Assert.Equal("00:04:74", Native.FontText(timer));
-        World.Frames(25, 0.25f);
-        Assert.Equal("00:00:00", Native.FontText(timer));
+        // The readout only ever falls, down to zero.
+        List<string> readouts = new List<string>();
+        for (int i = 0; i < 25; i++)
+        {
+            World.Frames(1, 0.3f);
+            readouts.Add(Native.FontText(timer));
+        }
+        Assert.Equal(readouts.OrderByDescending(readout => readout, StringComparer.Ordinal), readouts);
+        Assert.Equal("00:00:00", readouts.Last());
         Assert.Equal("2D SFX/Explosion", Native.LastOneShot(bomb));
         Assert.Equal(0f, World.Field<float>(World.Script(World.Id("Player"), "PlayerScript"), "currentHealth"));
     }
@@ -232,8 +239,8 @@ public class MenuTests
             OffalHost.Level.Place("Enemy 1", new Vector3(60f, 0f, 0f));
             Engine.SetInput(keys, shooting);
             Engine.Tick(dt);
-            EngineInterface.OnCollideStayScript(Engine.Player, World.Id("LEVEL"));
             EngineInterface.FixedUpdateScript();
+            EngineInterface.OnCollideStayScript(Engine.Player, World.Id("LEVEL"));
             EngineInterface.UpdateScript();
         }
     }

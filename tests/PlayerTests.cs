@@ -9,6 +9,7 @@ public class PlayerTests
 {
     const float Dt = 0.02f;
     const float EnemyAhead = 300f;
+    static HashSet<int> touching = new HashSet<int>();
 
     [Fact]
     public void PlayerLooksWalksSlidesJumpsAndWallRuns()
@@ -22,12 +23,16 @@ public class PlayerTests
         Step(1, dx: 30f);
         Assert.Equal(9f, camera.YawAngle, 3);
 
-        // Walk: on the ground the velocity closes 1/6 of the way to camera front x 40 each step.
+        // Walk: on the ground the velocity closes 1/6 of the way to camera front x 40 each step,
+        // and the weapon bobs from side to side (in the air it would only rise).
+        OffalTransform weapon = GameObject.Find("Weapon").GetComponent<OffalTransform>();
+        float weaponRest = weapon.position.x;
         Step(10, new[] { KeyCode.KEY_W });
         Vector3 front = camera.GetFrontDirection();
         float speed = 40f * (1f - MathF.Pow(1f - 0.016666668f * 10f, 10));
         Assert.Equal(front.x * speed, body.velocity.x, 2);
         Assert.Equal(front.z * speed, body.velocity.z, 2);
+        Assert.NotEqual(weaponRest, weapon.position.x, 3);
 
         // Ctrl above speed 23 slides, and the capsule shrinks to the crouch size over 0.2 s.
         Step(1, new[] { KeyCode.KEY_W, KeyCode.KEY_LCTRL });
@@ -39,17 +44,25 @@ public class PlayerTests
         Step(12);
         Assert.Equal(4f, body.CapsuleSize.x, 4);
 
-        // Space jumps only when a floor contact came in; entity 0 is no contact.
-        Step(1, new[] { KeyCode.KEY_SPACE }, ground: 0);
+        // Ctrl at walking speed on the ground crouches.
+        Step(1, new[] { KeyCode.KEY_W, KeyCode.KEY_LCTRL });
+        Assert.True(body.velocity.Magnitude <= 23f);
+        Assert.True(World.Field<bool>(Script(player), "isCrouching"));
+        Assert.False(World.Field<bool>(Script(player), "isSliding"));
+        Step(12);
+
+        // Space jumps only on a step after a floor contact came in; entity 0 is no contact.
+        Step(1, ground: 0);
+        Step(1, new[] { KeyCode.KEY_SPACE });
         Assert.Equal(0f, body.velocity.y);
         Step(1, new[] { KeyCode.KEY_SPACE });
         Assert.Equal(90f, body.velocity.y);
 
-        // Wall run: after the jump's 0.3 s, a vertical contact along the view runs at double speed,
-        // pulled 5 into the wall and sinking at 7 x 1.01.
+        // Wall run: after the jump's 0.3 s, a vertical contact along the view, felt from the next
+        // step on, runs at double speed, pulled 5 into the wall and sinking at 7 x 1.01.
         Step(16);
         Engine.SetContactNormal(World.Id("LEVEL"), new Vector3(0f, 0f, 1f));
-        Step(1, new[] { KeyCode.KEY_W });
+        Step(2, new[] { KeyCode.KEY_W });
         Assert.Equal(80f, body.velocity.x, 3);
         Assert.Equal(-7.07f, body.velocity.y, 3);
         Assert.Equal(-5f, body.velocity.z, 3);
@@ -89,6 +102,38 @@ public class PlayerTests
         Assert.Equal("7", Native.FontText(World.Id("HUD_Ammo")));
         Assert.Equal("10%", Native.FontText(World.Id("HUD_BulletTime")));
 
+        // A shot on an EnemyScript enemy (out of its sight of 150) damages it; the second kills it,
+        // with six gibs and a hand or a leg around it.
+        int other = OffalHost.Level.Add("Enemy 2 | OffalCapsuleCollider OffalAgent OffalAudioSource | EnemyScript");
+        new GameObject(other).GetComponent<OffalCapsuleCollider>().Height = 16f;
+        new GameObject(other).GetComponent<OffalCapsuleCollider>().Radius = 2f;
+        EngineInterface.AwakeSpecificScript(other);
+        object otherScript = World.Script(other, "EnemyScript");
+        Step(55);
+        OffalHost.Level.Place("Enemy 2", new Vector3(200f, 0f, 0f));
+        Shoot();
+        Assert.Equal(45f, World.Field<float>(otherScript, "currentHealth"));
+        Step(55);
+        OffalHost.Level.Place("Enemy 2", new Vector3(200f, 0f, 0f));
+        Shoot();
+        Assert.False(Engine.Exists(other));
+        Assert.Equal(7, Physics.OverlapSphere(new Vector3(200f, 0f, 0f), 10f).Count(id => new GameObject(id).name.StartsWith("Gib")));
+
+        // A shot on a kick door breaks it: the level music starts, parts come out of the pool,
+        // and the door is gone.
+        OffalHost.Level.Add("*DoorParts | OffalBoxCollider |");
+        int music = OffalHost.Level.Add("LevelBGM | OffalAudioSource | LevelBGM");
+        int door = OffalHost.Level.Add("Kick Door | OffalBoxCollider | KickDoor");
+        new GameObject(door).GetComponent<OffalTransform>().scale = new Vector3(2f, 10f, 10f);
+        OffalHost.Level.Place("Kick Door", new Vector3(100f, 0f, 0f));
+        EngineInterface.AwakeSpecificScript(music);
+        EngineInterface.AwakeSpecificScript(door);
+        Step(55);
+        Shoot();
+        Assert.False(Engine.Exists(door));
+        Assert.True(Native.Playing(music));
+        Assert.NotEqual(0, World.Id("DoorParts"));
+
         // Shift: the time scale eases toward 0.2 over a second, SFX pitch halves.
         Step(1, new[] { KeyCode.KEY_LSHIFT });
         Assert.Equal(1f + (0.2f - 1f) * Dt, Physics.GetTimeScale(), 4);
@@ -100,8 +145,11 @@ public class PlayerTests
     {
         int player = Start();
         int kit = World.Id("HealthKit");
+        EngineInterface.OnMouseClickScript(World.Id("Right_Gamma"));
+        float gamma = Effects.GetGamma();
 
-        // The enemy sees the player, charges and fires a volley of three 7-damage shots.
+        // The enemy sees the player, charges and fires a volley of three 7-damage shots. Held on
+        // the player for three frames, each hits once.
         List<int> bullets = new List<int>();
         for (int frame = 0; frame < 200 && bullets.Count < 3; frame++)
         {
@@ -112,8 +160,10 @@ public class PlayerTests
         EngineInterface.OnCollideScript(bullets[0], 0);
         foreach (int bullet in bullets)
         {
-            EngineInterface.OnCollideScript(bullet, player);
+            new GameObject(bullet).GetComponent<OffalTransform>().position = new GameObject(player).GetComponent<OffalTransform>().position;
+            new GameObject(bullet).GetComponent<OffalBoxCollider>().velocity = new Vector3();
         }
+        Step(3);
         Assert.Equal(79f, World.Field<float>(Script(player), "currentHealth"));
         Assert.Equal("79%", Native.FontText(World.Id("HUD_HP")));
 
@@ -131,6 +181,12 @@ public class PlayerTests
         Assert.Null(Engine.RequestedScene);
         Step(10);
         Assert.Equal("Level1", Engine.RequestedScene);
+
+        // The retry's reload starts the scene's effects afresh and keeps the options' gamma.
+        OffalHost.Program.Load(Engine.RequestedScene);
+        Assert.Equal(1f, Effects.GetSaturation());
+        Assert.Equal(1f, Effects.GetBrightness());
+        Assert.Equal(gamma, Effects.GetGamma());
     }
 
     /// <summary>
@@ -140,6 +196,7 @@ public class PlayerTests
     static int Start(float enemyAhead = 60f)
     {
         World.Level("Level1");
+        touching.Clear();
         OffalHost.Level.Place("Enemy 1", new Vector3(enemyAhead, 0f, 0f));
         Step(30);
         Assert.True(World.Field<bool>(World.Script(World.Id("UIManager"), "UIManager"), "HudActive"));
@@ -147,8 +204,8 @@ public class PlayerTests
     }
 
     /// <summary>
-    /// Frames as the host runs them: input, clock, the contact that keeps the player on the
-    /// level (or the one given), then FixedUpdate and Update.
+    /// Frames as the host runs them: input, clock, FixedUpdate, the host's contacts (the player
+    /// on the level, or on the ground given, and enemy bullets), then Update.
     /// </summary>
     static void Step(int frames, KeyCode[] keys = null, bool fire = false, float dx = 0f, int ground = -1)
     {
@@ -156,8 +213,8 @@ public class PlayerTests
         {
             Engine.SetInput(keys ?? new KeyCode[0], fire, false, dx, 0f);
             Engine.Tick(Dt);
-            EngineInterface.OnCollideStayScript(Engine.Player, ground < 0 ? World.Id("LEVEL") : ground);
             EngineInterface.FixedUpdateScript();
+            touching = OffalHost.Program.ReportContacts(ground < 0 ? World.Id("LEVEL") : ground, touching);
             EngineInterface.UpdateScript();
         }
     }

@@ -92,8 +92,10 @@ public unsafe class WorldTests
         Engine.AddComponent<OffalAudioSource>(rifleAmmo);
         Engine.AttachScript(rifleAmmo, "AmmoPickup");
         EngineInterface.AwakeScript();
-        World.Frames(1);
+        World.Frames(50);
         int player = Engine.Player, ammo = World.Id("Pickup_Hand Cannon"), kit = World.Id("HealthKit");
+        // The kit bobs with the time elapsed: a second in, sin(1 x 0.5) above its start.
+        Assert.Equal(MathF.Sin(0.5f), new GameObject(kit).GetComponent<OffalTransform>().position.y, 3);
 
         EngineInterface.OnTriggerEnterScript(ammo, 0);
         EngineInterface.OnTriggerEnterScript(ammo, World.Id("Enemy 1"));

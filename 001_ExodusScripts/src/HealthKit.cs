@@ -14,6 +14,7 @@ namespace ExodusScripts
         float rotationSpeed = 60;
         float bobAmplitude = 1;
         float bobFrequency = 0.5f;
+        float bobTime;
 
         OffalTransform _transform;
         OffalAudioSource _audioSource;
@@ -33,9 +34,8 @@ namespace ExodusScripts
         {
             _transform.Rotate(new Vector3(0, rotationSpeed * Time.deltaTime, 0));
 
-            // Sine of the frame time, not of elapsed time, so the height changes with frame rate
-            // instead of bobbing smoothly.
-            float newY = startPosition.y + Mathf.Sin(Time.deltaTime * bobFrequency) * bobAmplitude;
+            bobTime += Time.deltaTime;
+            float newY = startPosition.y + Mathf.Sin(bobTime * bobFrequency) * bobAmplitude;
 
             _transform.position = new Vector3(startPosition.x, newY, startPosition.z);
         }

@@ -102,12 +102,11 @@ namespace ExodusScripts
 
                 if (levelTimer > 0)
                 {
-                    levelTimer -= Time.deltaTime;
+                    // Clamped as it passes zero, so the display never shows a negative time.
+                    levelTimer = Math.Max(levelTimer - Time.deltaTime, 0);
                 }
                 else
                 {
-                    // Clamped so the display never shows a negative time once deltaTime overshoots
-                    // zero.
                     levelTimer = 0;
                     FormatLevelString();
 

@@ -1159,6 +1159,14 @@ namespace ExodusScripts
                     }
 
                 }
+                else if (EnemyScript.container_Enemy.ContainsKey(hitGameObject.GetEntityID()))
+                {
+                    EnemyScript.container_Enemy[hitGameObject.GetEntityID()].TakeDamage(rampedDamage, hit.HitPosition);
+                }
+                else if (KickDoor.container_KickDoor.ContainsKey(hitGameObject.GetEntityID()))
+                {
+                    KickDoor.container_KickDoor[hitGameObject.GetEntityID()].BreakDoor(hit.HitPosition);
+                }
 
                 // Calculate direction from hit to player
                 var hitDirection = -hit.HitDirection.Normalized;

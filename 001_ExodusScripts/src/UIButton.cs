@@ -50,15 +50,13 @@ public class UIButton : OffalBehaviour
 
         public override void OnMouseHoverExit()
         {
-            // The Fullscreen button never clears isHovering, so after the first hover it gets no
-            // hover image or sound again.
             if(buttonName == "Fullscreen"){
                 bool fullscreen = PlayerPrefs.GetBool("Fullscreen",false);
                 _ui!.SetImage(fullscreen ? buttonName + "_On.png" : buttonName + "_Off.png");
             }else{
                 _ui!.SetImage((buttonName + "_Default.png"));
-                isHovering = false;
             }
+            isHovering = false;
         }
         #endregion
         #region Click

@@ -8,6 +8,7 @@ using OffalLib;
 using OffalScriptAPI;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 
@@ -74,8 +75,9 @@ namespace OffalEngine
         public static float DeltaTime { get { return RawDeltaTime * TimeScale; } }
 
         /// <summary>
-        /// Drops the scene: every entity and prefab, the player, and the scene's requests. What
-        /// outlives a scene (preferences, buses, effects, input, the clock) stays.
+        /// Drops the scene: every entity and prefab, the player, the scene's requests, and every
+        /// effect but gamma. What outlives a scene (preferences, buses, gamma, input, the clock)
+        /// stays.
         /// </summary>
         public static void Clear()
         {
@@ -90,6 +92,10 @@ namespace OffalEngine
             RequestedScene = null;
             QuitRequested = false;
             ModelRequests = 0;
+            foreach (string effect in EffectValues.Keys.Where(name => name != "Gamma").ToList())
+            {
+                EffectValues.Remove(effect);
+            }
         }
 
         /// <summary>
@@ -278,10 +284,7 @@ namespace OffalEngine
             foreach (int id in Live())
             {
                 TransformComponent* transform = Get<TransformComponent>(id);
-                VectorBlock* velocity = null;
-                if (Get<PlayerColliderComponent>(id) != null) velocity = &Get<PlayerColliderComponent>(id)->m_Velocity;
-                else if (Get<BoxColliderComponent>(id) != null && !Get<BoxColliderComponent>(id)->m_Static) velocity = &Get<BoxColliderComponent>(id)->m_Velocity;
-                else if (Get<CapsuleCollider>(id) != null && !Get<CapsuleCollider>(id)->m_Static && !Get<CapsuleCollider>(id)->m_Destroyed) velocity = &Get<CapsuleCollider>(id)->m_Velocity;
+                VectorBlock* velocity = BodyVelocity(id);
                 if (velocity != null)
                 {
                     transform->m_Position.x += velocity->x * dt;
@@ -292,11 +295,12 @@ namespace OffalEngine
                 PathComponent* agent = Get<PathComponent>(id);
                 if (agent != null && agent->m_HasDestination && !agent->m_Stop)
                 {
+                    // An agent walks the floor: it steers across it and keeps its height.
                     Vector3 position = Vec(transform->m_Position);
                     Vector3 toGoal = Vec(agent->m_Destination) - position;
+                    toGoal.y = 0f;
                     float step = agent->m_Speed * dt;
-                    Vector3 next = toGoal.Magnitude <= step ? Vec(agent->m_Destination) : position + toGoal.Normalized * step;
-                    transform->m_Position = Block(next);
+                    transform->m_Position = Block(position + (toGoal.Magnitude <= step ? toGoal : toGoal.Normalized * step));
                 }
 
                 VideoComponent* video = Get<VideoComponent>(id);
@@ -381,11 +385,14 @@ namespace OffalEngine
             velocity->z += force.z * DeltaTime;
         }
 
+        /// <summary>
+        /// The velocity of the entity's moving body; null for no body, a static or a destroyed one.
+        /// </summary>
         internal static VectorBlock* BodyVelocity(int id)
         {
-            if (Get<BoxColliderComponent>(id) != null) return &Get<BoxColliderComponent>(id)->m_Velocity;
-            if (Get<CapsuleCollider>(id) != null) return &Get<CapsuleCollider>(id)->m_Velocity;
             if (Get<PlayerColliderComponent>(id) != null) return &Get<PlayerColliderComponent>(id)->m_Velocity;
+            if (Get<BoxColliderComponent>(id) != null && !Get<BoxColliderComponent>(id)->m_Static) return &Get<BoxColliderComponent>(id)->m_Velocity;
+            if (Get<CapsuleCollider>(id) != null && !Get<CapsuleCollider>(id)->m_Static && !Get<CapsuleCollider>(id)->m_Destroyed) return &Get<CapsuleCollider>(id)->m_Velocity;
             return null;
         }
 

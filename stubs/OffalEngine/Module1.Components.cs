@@ -179,7 +179,12 @@ internal unsafe partial class Module1
 
     internal static void ModelComponent_SetTint(ModelComponent* a, Vector4 b)
     {
-        a->m_Tint = new PackedVector { x = b.x, y = b.y, z = b.z, w = b.w };
+        a->m_Tint = Pack(b);
+    }
+
+    static PackedVector Pack(Vector4 b)
+    {
+        return new PackedVector { x = b.x, y = b.y, z = b.z, w = b.w };
     }
 
     internal static Vector4 ModelComponent_GetTint(ModelComponent* a)
@@ -199,12 +204,12 @@ internal unsafe partial class Module1
 
     internal static void ParticlePoolComponent_SetColorStart(ParticlePoolComponent* a, Vector4 b)
     {
-        a->m_ColorStart = new PackedVector { x = b.x, y = b.y, z = b.z, w = b.w };
+        a->m_ColorStart = Pack(b);
     }
 
     internal static void ParticlePoolComponent_SetColorEnd(ParticlePoolComponent* a, Vector4 b)
     {
-        a->m_ColorEnd = new PackedVector { x = b.x, y = b.y, z = b.z, w = b.w };
+        a->m_ColorEnd = Pack(b);
     }
 
     internal static void ParticlePoolComponent_SetLifetime(ParticlePoolComponent* a, float b)
@@ -308,9 +313,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static Vector3 TransformComponent_GetFrontDirection(TransformComponent* a)
     {
-        float pitch = a->m_Rotation.x * MathF.PI / 180f;
-        float yaw = a->m_Rotation.y * MathF.PI / 180f;
-        return new Vector3(MathF.Cos(yaw) * MathF.Cos(pitch), MathF.Sin(pitch), MathF.Sin(yaw) * MathF.Cos(pitch));
+        return Front(a->m_Rotation.y, a->m_Rotation.x);
     }
 
     internal static bool ActiveComponent_IsActive(ActiveComponent* a)
@@ -487,8 +490,13 @@ internal unsafe partial class Module1
     /// </summary>
     internal static Vector3 CameraComponent_GetFrontDirection(CameraComponent* a)
     {
-        float yaw = a->m_Yaw * MathF.PI / 180f;
-        float pitch = a->m_Pitch * MathF.PI / 180f;
+        return Front(a->m_Yaw, a->m_Pitch);
+    }
+
+    static Vector3 Front(float yawDegrees, float pitchDegrees)
+    {
+        float yaw = yawDegrees * MathF.PI / 180f;
+        float pitch = pitchDegrees * MathF.PI / 180f;
         return new Vector3(MathF.Cos(yaw) * MathF.Cos(pitch), MathF.Sin(pitch), MathF.Sin(yaw) * MathF.Cos(pitch));
     }
 

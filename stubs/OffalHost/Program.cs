@@ -18,35 +18,33 @@ namespace OffalHost
             EngineInterface.Init();
             Load("Level1");
 
+            HashSet<int> touchedBefore = new HashSet<int>();
             for (int frame = 0; frame < 400; frame++)
             {
                 int player = Engine.Player;
                 bool walking = frame >= 60 && frame < 100;
                 float turning = frame >= 100 && frame < 110 ? 2f : frame >= 110 && frame < 120 ? -2f : 0f;
                 bool shooting = frame >= 120 && frame < 240;
+                if (shooting)
+                {
+                    // Turns toward the enemy: yaw 0 faces +x and the mouse turns 0.75 degrees a unit.
+                    Vector3 toEnemy = GameObject.Find("Enemy 1").GetComponent<OffalTransform>().position - new GameObject(player).GetComponent<OffalTransform>().position;
+                    float yaw = MathF.Atan2(toEnemy.z, toEnemy.x) * 180f / MathF.PI;
+                    turning = (float)Math.IEEERemainder(yaw - new GameObject(player).GetComponent<OffalCamera>().YawAngle, 360) / 0.75f;
+                }
                 List<KeyCode> keys = new List<KeyCode>();
                 if (walking) keys.Add(KeyCode.KEY_W);
                 if (frame == 180) keys.Add(KeyCode.KEY_2);
                 if (frame >= 320 && frame < 323) keys.Add(KeyCode.KEY_ESCAPE);
                 Engine.SetInput(keys.ToArray(), shooting, false, turning, 0f);
+                // The engine's frame: clock, FixedUpdate, the physics and UI reports, Update.
                 Engine.Tick(FrameTime);
-
-                // Contacts: the player stands on the level; enemy bullets that reach the player hit it.
-                EngineInterface.OnCollideStayScript(player, Engine.Find("LEVEL"));
-                Vector3 playerPosition = new GameObject(player).GetComponent<OffalTransform>().position;
-                foreach (int touching in Physics.OverlapSphere(playerPosition, 2f))
-                {
-                    if (new GameObject(touching).name.StartsWith("EnemyBullet"))
-                    {
-                        EngineInterface.OnCollideScript(touching, player);
-                    }
-                }
+                EngineInterface.FixedUpdateScript();
+                touchedBefore = ReportContacts(Engine.Find("LEVEL"), touchedBefore);
                 if (frame == 250) EngineInterface.OnTriggerEnterScript(Engine.Find("Proximity Door Trigger 1"), player);
                 if (frame == 270) EngineInterface.OnTriggerEnterScript(Engine.Find("Pickup_Hand Cannon"), player);
                 if (frame == 290) EngineInterface.OnTriggerEnterScript(Engine.Find("HealthKit"), player);
                 if (frame == 360) EngineInterface.OnMouseClickScript(Engine.Find("Button_Resume"));
-
-                EngineInterface.FixedUpdateScript();
                 EngineInterface.UpdateScript();
                 // Frames keep real time, since the enemies' refire waits on the wall clock.
                 Thread.Sleep((int)(FrameTime * 1000));
@@ -75,9 +73,30 @@ namespace OffalHost
         }
 
         /// <summary>
+        /// The physics step's contacts, reported after FixedUpdate: the player stands on the
+        /// ground, and an enemy bullet that reaches the player hits it once, when the contact
+        /// begins. Returns the bullets touching the player now.
+        /// </summary>
+        public static HashSet<int> ReportContacts(int ground, HashSet<int> touchedBefore)
+        {
+            EngineInterface.OnCollideStayScript(Engine.Player, ground);
+            Vector3 playerPosition = new GameObject(Engine.Player).GetComponent<OffalTransform>().position;
+            HashSet<int> touched = new HashSet<int>();
+            foreach (int touching in Physics.OverlapSphere(playerPosition, 2f))
+            {
+                if (new GameObject(touching).name.StartsWith("EnemyBullet"))
+                {
+                    touched.Add(touching);
+                    if (!touchedBefore.Contains(touching)) EngineInterface.OnCollideScript(touching, Engine.Player);
+                }
+            }
+            return touched;
+        }
+
+        /// <summary>
         /// Unloads the scene's scripts, builds the new scene and awakens its scripts.
         /// </summary>
-        static void Load(string scene)
+        public static void Load(string scene)
         {
             EngineInterface.UnloadScript();
             Engine.Clear();

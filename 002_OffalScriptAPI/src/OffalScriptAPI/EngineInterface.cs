@@ -257,7 +257,9 @@ namespace OffalScriptAPI
 
         private static void UpdateScriptTypeList()
         {
-            var assemblies = AppDomain.CurrentDomain.GetAssemblies();
+            // Only the assemblies that Init loaded: an older script assembly still alive after
+            // Reload must not be matched first.
+            var assemblies = loadContext.Assemblies;
 
             // GetTypes throws if any loaded assembly has types that cannot be loaded.
             IEnumerable<Pair> pairs = assemblies.SelectMany(assembly => assembly.GetTypes(), (assembly, type) => new Pair { assembly = assembly, type = type });

@@ -159,7 +159,7 @@ namespace OffalScriptAPI
                     return m_InternalX;
                 }
 
-                // Reads the first float of the block as X, so the block must start with the x
+                // Reads the first float of the block as x, so the block must start with the x
                 // component.
                 if (m_NativeGLMVec3 != null)
                 {
@@ -321,8 +321,8 @@ namespace OffalScriptAPI
         }
 
         /// <summary>
-        /// Later reads and writes of X go through this pointer, so it must stay valid as long as
-        /// the vector is in use.
+        /// Later reads and writes of x, y and z go through this pointer, so it must stay valid as
+        /// long as the vector is in use.
         /// </summary>
         internal unsafe void SetNativeVec3(JPH.Vec3* vec3)
         {
