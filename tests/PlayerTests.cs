@@ -119,9 +119,9 @@ public class PlayerTests
         Assert.False(Engine.Exists(other));
         Assert.Equal(7, Physics.OverlapSphere(new Vector3(200f, 0f, 0f), 10f).Count(id => new GameObject(id).name.StartsWith("Gib")));
 
-        // A shot on a kick door breaks it: the level music starts, parts come out of the pool,
-        // and the door is gone.
-        OffalHost.Level.Add("*DoorParts | OffalBoxCollider |");
+        // A shot on a kick door breaks it: the level music starts, parts fly out of the pool, and
+        // the door is gone.
+        OffalHost.Level.Add("*DoorParts | OffalBoxCollider | DestroyAfterDelay");
         int music = OffalHost.Level.Add("LevelBGM | OffalAudioSource | LevelBGM");
         int door = OffalHost.Level.Add("Kick Door | OffalBoxCollider | KickDoor");
         new GameObject(door).GetComponent<OffalTransform>().scale = new Vector3(2f, 10f, 10f);
@@ -132,7 +132,7 @@ public class PlayerTests
         Shoot();
         Assert.False(Engine.Exists(door));
         Assert.True(Native.Playing(music));
-        Assert.NotEqual(0, World.Id("DoorParts"));
+        Assert.True(new GameObject(World.Id("DoorParts")).GetComponent<OffalBoxCollider>().velocity.Magnitude > 0f);
 
         // Shift: the time scale eases toward 0.2 over a second, SFX pitch halves.
         Step(1, new[] { KeyCode.KEY_LSHIFT });

@@ -133,13 +133,8 @@ public unsafe class WorldTests
         int trigger = Entity("Trigger", "Trigger", typeof(OffalAudioSource));
         int lift = Entity("Intro Lift Door", "IntroLiftDoor", typeof(OffalBoxCollider), typeof(OffalAudioSource));
         int bgm = Entity("BGM Audio", null, typeof(OffalAudioSource));
-        int kick = Entity("Kick Door", "KickDoor");
-        int levelBgm = Entity("Level BGM", "LevelBGM", typeof(OffalAudioSource));
         // The slice's enemy stays out of sight: its refire would wait on the wall clock past the test.
         OffalHost.Level.Place("Enemy 1", new Vector3(60f, 0f, 2000f));
-        int parts = Engine.CreatePrefab("DoorParts");
-        Engine.AddComponent<OffalBoxCollider>(parts);
-        Engine.AttachScript(parts, "DestroyAfterDelay");
         EngineInterface.AwakeScript();
         World.Frames(1);
         int player = Engine.Player, proximity = World.Id("Proximity Door Trigger 1"), door = World.Id("Proximity Door 1");
@@ -169,11 +164,6 @@ public unsafe class WorldTests
         Assert.Equal(1f, Engine.Get<OffalLib.LightComponent>(light)->m_Colour.y);
         EngineInterface.OnTriggerEnterScript(locked, player);
         Assert.Equal(0f, new GameObject(subtitle).GetComponent<OffalUI>().Alpha);
-
-        Call(World.Script(kick, "KickDoor"), "BreakDoor", new Vector3(0f, 0f, 30f));
-        Assert.False(Engine.Exists(kick));
-        Assert.True(Native.Playing(levelBgm));
-        Assert.True(new GameObject(World.Id("DoorParts")).GetComponent<OffalBoxCollider>().velocity.Magnitude > 0f);
 
         // The intro lift lands at 3 s, shakes 0.5 s, waits 1 s, then slides its door for 1 s and starts the music.
         World.Frames(300);
