@@ -24,7 +24,7 @@ public class MathTests
     }
 
     [Fact]
-    public void Vector4AndQuaternionArithmetic()
+    public unsafe void Vector4AndQuaternionArithmetic()
     {
         Vector4 a = new Vector4(1f, 2f, 3f, 4f);
         Assert.True(a + a == a * 2f);
@@ -39,6 +39,13 @@ public class MathTests
         Quaternion turn = Quaternion.CreateFromAxisAngle(new Vector3(0f, 0f, 1f), MathF.PI);
         Assert.Equal(1f, turn.z, 5);
         Assert.Equal(2f, (turn + turn).Magnitude, 5);
+
+        // A copy of a quaternion over native storage holds the native values.
+        Mathematics.VectorUnion1 storage = new Mathematics.VectorUnion1();
+        Quaternion native = new Quaternion();
+        native.SetNativeQuat(&storage);
+        native.y = 0.6f;
+        Assert.Equal(0.6f, new Quaternion((ValueType)native).y);
     }
 
     [Fact]

@@ -30,17 +30,24 @@ public unsafe class PoolTests
         Assert.False(Engine.Get<OffalLib.BoxColliderComponent>(shell.GetEntityID())->m_Static);
         Assert.Equal(9, Count(pool, "SparksPool"));
 
-        // Sparks last 0.17 s, shells and parts (DestroyAfterDelay) 3 s; each goes back on the frame after.
-        World.Frames(9);
+        // Sparks last 0.17 s and shrink from 0.05 s to the end: at 0.12 s, 7/12 of the way down.
+        // Each goes back on the frame after.
+        World.Frames(7);
+        Assert.Equal(0.01f * (1f - 0.07f / 0.12f), new GameObject(spark).GetComponent<OffalTransform>().scale.x, 1e-4);
+        World.Frames(2);
         Assert.True(Native.Active(spark));
         World.Frames(1);
         Assert.False(Native.Active(spark));
         Assert.Equal(-9999f, Position(spark).z);
         Assert.Equal(10, Count(pool, "SparksPool"));
-        World.Frames(140);
+
+        // Shells and parts (DestroyAfterDelay) wait 3 s, then sink one unit a second for 3 s.
+        World.Frames(215);
         Assert.True(Native.Active(shell.GetEntityID()));
         Assert.True(Native.Active(part.GetEntityID()));
-        World.Frames(2);
+        Assert.Equal(5f - 1.5f, Position(shell.GetEntityID()).y, 0.05);
+        Assert.Equal(8f - 1.5f, Position(part.GetEntityID()).y, 0.05);
+        World.Frames(80);
         Assert.False(Native.Active(shell.GetEntityID()));
         Assert.True(Engine.Get<OffalLib.BoxColliderComponent>(shell.GetEntityID())->m_Static);
         Assert.Equal(10, Count(pool, "ShotgunShellspool"));
@@ -121,9 +128,9 @@ public unsafe class PoolTests
         Assert.InRange(warningHigh, 99.5f, 100f);
         Assert.Equal(100, printed.ToString().Split(Environment.NewLine).Count(line => line == "Lol"));
 
-        // The planet sits 5% of dt of the way from its start toward the player.
+        // Each frame the planet closes 5% of dt of the way from where it is toward the player.
         Vector3 player = Position(Engine.Player);
-        Assert.Equal(1000f + (player.x - 1000f) * 0.05f * 0.05f, Position(planet).x, 1e-3);
+        Assert.Equal(player.x + (1000f - player.x) * MathF.Pow(1f - 0.05f * 0.05f, 100), Position(planet).x, 1e-2);
     }
 
     static Vector3 Position(int entity) => new GameObject(entity).GetComponent<OffalTransform>().position;

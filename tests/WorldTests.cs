@@ -16,12 +16,7 @@ public unsafe class WorldTests
         int upperLeg = Engine.CreateEntity("Enemy 1 UpperLLeg", "UpperLLeg");
         int lowerLeg = Engine.CreateEntity("Enemy 1 LowerLLeg", "LowerLLeg");
         int head = Engine.CreateEntity("Enemy 1 Head", "Head");
-        // The engine fills the ragdoll's parts from the skeleton.
-        OffalLib.RagdollComponent* ragdoll = Engine.Get<OffalLib.RagdollComponent>(enemy);
-        ragdoll->m_PartCount = 3;
-        ragdoll->m_Parts[0] = (uint)upperLeg;
-        ragdoll->m_Parts[1] = (uint)lowerLeg;
-        ragdoll->m_Parts[2] = (uint)head;
+        OffalLib.RagdollComponent* ragdoll = Ragdoll(enemy, upperLeg, lowerLeg, head);
         // Out of sight; Acid looks for the script on an "Enemy" entity tagged LowerTorso.
         int swimmer = Enemy("Enemy 2", new Vector3(-500f, 0f, 0f), "LowerTorso");
         int acid = Engine.CreateEntity("Acid");
@@ -73,6 +68,13 @@ public unsafe class WorldTests
         Assert.Equal(10f, World.Field<float>(World.Script(Engine.Player, "PlayerScript"), "bulletTimeMeter"));
         Assert.Equal("10%", Native.FontText(World.Id("HUD_BulletTime")));
 
+        // Bullet time tints the living enemy red, and the tint holds from one frame to the next.
+        World.Frames(2, 0.02f, KeyCode.KEY_LSHIFT);
+        Assert.True(new GameObject(swimmer).GetComponent<OffalModel>().GetTint() == new Vector4(1f, 0f, 0f, 1f));
+        World.Frames(1, 0.02f, KeyCode.KEY_LSHIFT);
+        Assert.True(new GameObject(swimmer).GetComponent<OffalModel>().GetTint() == new Vector4(1f, 0f, 0f, 1f));
+        float meter = World.Field<float>(World.Script(Engine.Player, "PlayerScript"), "bulletTimeMeter");
+
         // Lava kills without the bullet-time reward or the ragdoll.
         EngineInterface.OnTriggerEnterScript(acid, 0);
         EngineInterface.OnTriggerEnterScript(acid, swimmer);
@@ -80,7 +82,34 @@ public unsafe class WorldTests
         Assert.Equal("DEAD", World.Field<object>(swimming, "currentState").ToString());
         Assert.Equal(0f, World.Field<float>(swimming, "currentHealth"));
         Assert.False(Engine.Get<OffalLib.RagdollComponent>(swimmer)->m_Active);
-        Assert.Equal(10f, World.Field<float>(World.Script(Engine.Player, "PlayerScript"), "bulletTimeMeter"));
+        Assert.Equal(meter, World.Field<float>(World.Script(Engine.Player, "PlayerScript"), "bulletTimeMeter"));
+    }
+
+    [Fact]
+    public void MachineGunnerKilledWhileReloadingStaysDead()
+    {
+        World.Fresh("Level1");
+        OffalHost.Level.Build("Level1");
+        OffalHost.Level.Place("Enemy 1", new Vector3(60f, 0f, 2000f));
+        int gunner = Enemy("Enemy 3 Machine", new Vector3(60f, 0f, 0f));
+        int leg = Engine.CreateEntity("Enemy 3 LowerLLeg", "LowerLLeg");
+        int head = Engine.CreateEntity("Enemy 3 Head", "Head");
+        Ragdoll(gunner, leg, head);
+        EngineInterface.AwakeScript();
+        object script = World.Script(gunner, "EnemyRagdollScript");
+
+        // It fires its belt of 20 and starts the 3 s reload; meanwhile it loses a leg and dies.
+        for (int frame = 0; frame < 500 && World.Field<object>(script, "currentState").ToString() != "MACHINE_RELOADING"; frame++)
+        {
+            World.Frames(1);
+        }
+        Assert.Equal("MACHINE_RELOADING", World.Field<object>(script, "currentState").ToString());
+        Call(script, "TakeDamage", leg, 25f, new Vector3(60f, 2f, 0f));
+        Assert.Equal("RAGDOLL", World.Field<object>(script, "currentState").ToString());
+        Call(script, "TakeDamage", head, 45f, new Vector3(60f, 14f, 0f));
+        Assert.Equal("DEAD", World.Field<object>(script, "currentState").ToString());
+        Thread.Sleep(3500);
+        Assert.Equal("DEAD", World.Field<object>(script, "currentState").ToString());
     }
 
     [Fact]
@@ -206,6 +235,20 @@ public unsafe class WorldTests
         Engine.AttachScript(id, "EnemyRagdollScript");
         new GameObject(id).GetComponent<OffalTransform>().position = position;
         return id;
+    }
+
+    /// <summary>
+    /// The enemy's ragdoll with these parts, as the engine fills them from the skeleton.
+    /// </summary>
+    static OffalLib.RagdollComponent* Ragdoll(int enemy, params int[] parts)
+    {
+        OffalLib.RagdollComponent* ragdoll = Engine.Get<OffalLib.RagdollComponent>(enemy);
+        ragdoll->m_PartCount = parts.Length;
+        for (int i = 0; i < parts.Length; i++)
+        {
+            ragdoll->m_Parts[i] = (uint)parts[i];
+        }
+        return ragdoll;
     }
 
     /// <summary>

@@ -16,6 +16,7 @@ namespace ExodusScripts
         Vector3 Down = new Vector3(0.0f, -1.0f, 0.0f);
         float delay;
         float time;
+        float sinkTime;
         public bool startDelay;
         public override void Awake()
         {
@@ -38,9 +39,8 @@ namespace ExodusScripts
                 }
                 else
                 {
-                    // Once delay has counted down it is at or below zero, so time < delay fails
-                    // and the object is pooled on the next frame with no sinking.
-                    if(time < delay)
+                    // Sinks for as long as it waited, then goes back to the pool.
+                    if(time < sinkTime)
                     {
                         _transform.position += Down * Time.deltaTime;
                         time += Time.deltaTime;
@@ -56,6 +56,7 @@ namespace ExodusScripts
         public void StartDestroyAfterDelay(float delay)
         {
             this.delay = delay;
+            sinkTime = delay;
             time = 0.0f;
         }
         private void ReturnToPool()

@@ -114,10 +114,13 @@ namespace ExodusScripts
             _particle.Velocity = new Vector3(0.0f, 0.0f, 0.0f);
             _particle.SpawnPosition = _transform.position;
             _particle.BeginEmission = true;
-            // This resets the tint and light to red each frame, overriding the green that
+            // An enemy-owned shot is kept red each frame; a deflected one keeps the green that
             // Deflected set.
-            _model.SetTint(new Vector4(4.0f,1.0f,1.0f, 0.3f));
-            _light.Colour = new Vector3(1.0f, 0.0f, 0.0f);
+            if (!isDeflected)
+            {
+                _model.SetTint(new Vector4(4.0f,1.0f,1.0f, 0.3f));
+                _light.Colour = new Vector3(1.0f, 0.0f, 0.0f);
+            }
             // Enemy damage from a collision is applied here, on the next Update, using the entity
             // and point recorded in OnCollide.
             if (hasPendingHit)

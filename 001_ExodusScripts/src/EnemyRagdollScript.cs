@@ -248,7 +248,7 @@ namespace ExodusScripts
             {
                 _model.SetTint(new Vector4(1, 0, 0, 1));
             }
-            else if (!damageFlashing && _model.GetTint() != new Vector4(0, 0, 0, 0))
+            else if (!playerScript.pushBulletTime && !damageFlashing && _model.GetTint() != new Vector4(0, 0, 0, 0))
             {
                 _model.SetTint(new Vector4(0, 0, 0, 0));
             }
@@ -1302,8 +1302,8 @@ namespace ExodusScripts
             isShooting = false;
         }
         /// <summary>
-        /// After the reload wait, MACHINE_MOVING is the default. Leg loss, then weapon loss, then
-        /// death override it, in that order.
+        /// After the reload wait, MACHINE_MOVING is the default. Leg loss, else weapon loss,
+        /// overrides it, and death overrides all of them.
         /// </summary>
         async void StartCoroutineReload(float reloadSpeed)
         {
@@ -1317,7 +1317,8 @@ namespace ExodusScripts
             }else if (noWeapon)
             {
                 currentState = ENEMY_STATE.ARMLESS;
-            }else if (currentHealth <= 0)
+            }
+            if (currentHealth <= 0)
                 currentState = ENEMY_STATE.DEAD;
         }
 

@@ -207,6 +207,7 @@ namespace ExodusScripts
                         if (!IsInAttackRange(PLAYERTRANSFORM) || !HasLineOfSight(PLAYERTRANSFORM))
                         {
                             currentState = ENEMY_STATE.MOVING;
+                            break;
                         }
                     }
 

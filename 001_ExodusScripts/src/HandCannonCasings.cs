@@ -12,6 +12,7 @@ namespace ExodusScripts
         OffalBoxCollider _rbc;
         float delay = 0f;
         float time = 0f;
+        float sinkTime = 0f;
         OffalAudioSource _audioSource;
         public bool startDelay;
         OffalCamera _camera;
@@ -48,15 +49,15 @@ namespace ExodusScripts
 
             if (startDelay)
             {
-                // Waits out the delay first; delay then sits at or below zero, so the sinking step
-                // below is normally skipped and the object goes back to the pool.
+                // Waits out the delay first, then sinks for as long as it waited, then goes back
+                // to the pool.
                 if (delay > 0f)
                 {
                     delay -= Time.deltaTime;
                     return;
                 }
 
-                if (time < delay)
+                if (time < sinkTime)
                 {
                     _transform.position += Down * Time.deltaTime;
                     time += Time.deltaTime;
@@ -72,6 +73,7 @@ namespace ExodusScripts
         public void StartDestroyAfterDelay(float delay)
         {
             this.delay = delay;
+            sinkTime = delay;
             startDelay = true;
             time = 0f;
         }

@@ -17,6 +17,7 @@ namespace ExodusScripts
         public static Dictionary<int, MuzzleFlash> container_MuzzleFlash = new Dictionary<int, MuzzleFlash>();
 
         private float time = 0;
+        private float lifetime = 0;
         public bool startDelay = false;
 
         public override void Awake()
@@ -36,6 +37,7 @@ namespace ExodusScripts
         {
             startDelay = true;
             this.delay = delay;
+            lifetime = delay;
             time = 0;
         }
 
@@ -57,10 +59,8 @@ namespace ExodusScripts
                     }
                     else
                     {
-                        // Uses the remaining delay, which shrinks every frame, so the shrink
-                        // speeds up; if the remaining delay is 0.05 or less the divisor is zero or
-                        // negative.
-                        float scale = Mathf.Lerp(maxScale, minScale, (time - 0.05f) / (delay - 0.05f));
+                        // Shrinks back from 0.05 s to the end of its lifetime.
+                        float scale = Mathf.Lerp(maxScale, minScale, (time - 0.05f) / (lifetime - 0.05f));
                         _transform.scale = new Vector3(scale, scale, scale);
                     }
 

@@ -18,10 +18,8 @@ namespace ExodusScripts
 
         public override void Update()
         {
-            // Always lerps from the start position, not the current one, so the planet sits at a
-            // fixed 5% times deltaTime of the way toward the player; this jitters with frame time
-            // instead of closing in.
-            _transform.position = Lerp(init, PLAYER.GetComponent<OffalTransform>().position, 0.05f * Time.deltaTime);
+            // Each frame the planet closes 5% times deltaTime of the way toward the player.
+            _transform.position = Lerp(_transform.position, PLAYER.GetComponent<OffalTransform>().position, 0.05f * Time.deltaTime);
         }
 
         Vector3 Lerp(Vector3 start, Vector3 end, float t)

@@ -326,7 +326,7 @@ namespace ExodusScripts
                 float maxVignette = 0.03f; // Maximum vignette size (boost effect)
 
                 // Calculate full heartbeat effect as HP approaches 0
-                float sinPulse = Mathf.Sin((float)(elapsedTime * heartbeatSpeed * Math.PI) + 1f) / 2f;
+                float sinPulse = (Mathf.Sin((float)(elapsedTime * heartbeatSpeed * Math.PI)) + 1f) / 2f;
 
                 float newValue = Mathf.Lerp(minVignette, maxVignette, sinPulse);
 
@@ -1263,10 +1263,9 @@ namespace ExodusScripts
 
                 if (EnemyBullet.container_EnemyBullet.ContainsKey(entity.GetEntityID()))
                 {
-                    // Finding an already-deflected bullet ends the whole scan, so projectiles
-                    // later in the overlap list are not deflected this step.
+                    // An already-deflected bullet is skipped; the scan goes on to the others.
                     if (entity.GetComponent<EnemyBullet>().isDeflected)
-                        return;
+                        continue;
                     entity.GetComponent<EnemyBullet>().Deflected();
                     _audioSource.PlayOneShot("2D SFX/Parry", 1.0f, 1.0f);
                 }

@@ -15,6 +15,7 @@ public class ShotgunShells : OffalBehaviour
 
     float delay;
     float time;
+    float sinkTime;
     private OffalAudioSource _audioSource;
 
     public bool startDelay = false;
@@ -50,9 +51,8 @@ public class ShotgunShells : OffalBehaviour
             }
             else
             {
-                // Once the countdown has run out, delay sits at zero or just below, so this test
-                // almost never passes and the shell returns to the pool on the next frame.
-                if (time < delay)
+                // Sinks for as long as it waited, then returns to the pool.
+                if (time < sinkTime)
                 {
                     _transform.position = _transform.position + Down * Time.deltaTime;
                     time += Time.deltaTime;
@@ -70,6 +70,7 @@ public class ShotgunShells : OffalBehaviour
     public void StartDestroyAfterDelay(float delay)
     {
         this.delay = delay;
+        sinkTime = delay;
         startDelay = true;
         // Must be reset on each start, since a pooled shell keeps its timer from the last use.
         time = 0f;

@@ -12,6 +12,7 @@ public class Sparks : OffalBehaviour
 
     float delay = 0.17f;
     float time;
+    float lifetime;
     float maxScale = 0.01f;
 
     /// <summary>
@@ -40,6 +41,7 @@ public class Sparks : OffalBehaviour
     {
         startDelay = true;
         this.delay = delay;
+        lifetime = delay;
         time = 0f;
     }
 
@@ -60,9 +62,8 @@ public class Sparks : OffalBehaviour
                 }
                 else 
                 {
-                    // delay has already been reduced, so the range shrinks as the spark ages. Once
-                    // delay falls to 0.05 or below the divisor is zero or negative.
-                    float currentScale = Mathf.Lerp(maxScale, minScale, (time - 0.05f) / (delay - 0.05f));
+                    // Shrinks from 0.05 s to the end of its lifetime.
+                    float currentScale = Mathf.Lerp(maxScale, minScale, (time - 0.05f) / (lifetime - 0.05f));
                     _transform.scale = new Vector3(currentScale, currentScale, currentScale);
                 }
                 

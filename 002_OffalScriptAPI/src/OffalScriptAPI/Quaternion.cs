@@ -27,15 +27,15 @@ namespace OffalScriptAPI
         }
 
         /// <summary>
-        /// Throws InvalidCastException if other is not a boxed Quaternion, and the native pointers
-        /// are left null.
+        /// Throws InvalidCastException if other is not a boxed Quaternion. The copy holds the
+        /// components in its internal fields, and the native pointers are left null.
         /// </summary>
         public Quaternion(ValueType other)
         {
-            m_InternalX = ((Quaternion)other).m_InternalX;
-            m_InternalY = ((Quaternion)other).m_InternalY;
-            m_InternalZ = ((Quaternion)other).m_InternalZ;
-            m_InternalW = ((Quaternion)other).m_InternalW;
+            m_InternalX = ((Quaternion)other).x;
+            m_InternalY = ((Quaternion)other).y;
+            m_InternalZ = ((Quaternion)other).z;
+            m_InternalW = ((Quaternion)other).w;
         }
 
         public unsafe Quaternion(float x, float y, float z, float w)
