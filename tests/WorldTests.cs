@@ -98,7 +98,8 @@ public unsafe class WorldTests
         EngineInterface.AwakeScript();
         object script = World.Script(gunner, "EnemyRagdollScript");
 
-        // It fires its belt of 20 and starts the 3 s reload; meanwhile it loses a leg and dies.
+        // It fires its belt of 20 and starts the reload, 3 s on the wall clock; meanwhile it loses a
+        // leg and dies, and once the reload is over it is still dead.
         for (int frame = 0; frame < 500 && World.Field<object>(script, "currentState").ToString() != "MACHINE_RELOADING"; frame++)
         {
             World.Frames(1);
